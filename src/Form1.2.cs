@@ -12,7 +12,7 @@ namespace OSTContactConverter
     {
         private void InitImageList()
         {
-            apRsLdOSqL.ImageList = EgXsY6gLSj;
+            folderTreeView.ImageList = treeImageList;
         }
 
         private void software_activation_status()
@@ -50,47 +50,47 @@ namespace OSTContactConverter
         #region BeginUpdate and EndUpdate
         private void apRsLdOSqL_Begin()
         {
-            this.apRsLdOSqL.BeginUpdate();
+            this.folderTreeView.BeginUpdate();
         }
 
         private void apRsLdOSqL_End()
         {
-            this.apRsLdOSqL.EndUpdate();
+            this.folderTreeView.EndUpdate();
         }
 
         private void apRsLdOSqL_disable()
         {
-            apRsLdOSqL.Enabled = false;
+            folderTreeView.Enabled = false;
         }
 
         private void apRsLdOSqL_enable()
         {
-            apRsLdOSqL.Enabled = true;
-            f6Ws9pkCIv.Value = 0;
-            R7VsFdRZ0W.Text = "";
+            folderTreeView.Enabled = true;
+            progressBar.Value = 0;
+            statusLabel.Text = "";
         }
 
         private void apRsLdOSqL_collapseAll()
         {
-            cl22niOfqB("");
-            f6Ws9pkCIv.Value = 0;
-            apRsLdOSqL.ExpandAll();
-            R7VsFdRZ0W.Text = "";
+            M6W2BNUuU4("");
+            progressBar.Value = 0;
+            folderTreeView.ExpandAll();
+            statusLabel.Text = "";
 
         }
         private void apRsLdOSqL_enableContextMenuStrip()
         {
-            apRsLdOSqL.Enabled = true;
+            folderTreeView.Enabled = true;
         }
         private void apRsLdOSqL_clear()
         {
-            apRsLdOSqL.Nodes.Clear();
+            folderTreeView.Nodes.Clear();
         }
         #endregion
 
         private void ClearMessageList()
         {
-            this.rh4sgDjx42.ClearObjects();
+            this.itemListView.ClearObjects();
         }
 
         private void open_File_Click(object sender, EventArgs e)
@@ -98,6 +98,12 @@ namespace OSTContactConverter
             ImportOST(null, null);
 
         }
+        private void ContactButton_Click(object sender, EventArgs e)
+        {
+            FilterFolderTree("contact");
+            folderTreeView.ExpandAll();
+        }
+
         private void ImportOST(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
@@ -106,23 +112,23 @@ namespace OSTContactConverter
             openFileDialog.ShowHelp = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                fmZGc6hvqh = openFileDialog.FileName;
+                sourceFile = openFileDialog.FileName;
                 string strExportFilename = openFileDialog.SafeFileName;
                 strExportFilename = strExportFilename.ToLower();
                 strExportFilename = strExportFilename.Replace(".ost", "");
                 f2hG3FNjV3 = strExportFilename;
 
                 // Clear tree view and message list
-                apRsLdOSqL.Invoke((MethodInvoker)(() => apRsLdOSqL_clear()));
-                apRsLdOSqL.Invoke((MethodInvoker)(() => apRsLdOSqL_enableContextMenuStrip()));
-                rh4sgDjx42.Invoke((MethodInvoker)(() => ClearMessageList()));
+                folderTreeView.Invoke((MethodInvoker)(() => apRsLdOSqL_clear()));
+                folderTreeView.Invoke((MethodInvoker)(() => apRsLdOSqL_enableContextMenuStrip()));
+                itemListView.Invoke((MethodInvoker)(() => ClearMessageList()));
 
                 try
                 {
                     try
                     {
                         BackgroundWorker w = new BackgroundWorker();
-                        w.DoWork += new DoWorkEventHandler(rJq2OAJFLv);
+                        w.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);
                         w.RunWorkerAsync();
                     }
 
@@ -130,7 +136,7 @@ namespace OSTContactConverter
                     {
                     }
 
-                    R7VsFdRZ0W.Text = "Loading Folders...";
+                    statusLabel.Text = "Loading Folders...";
                 }
                 catch (Exception ex)
                 {
@@ -142,19 +148,19 @@ namespace OSTContactConverter
 
         private void ExportButton_Click(object sender, EventArgs e)
         {
-            if (apRsLdOSqL.Nodes.Count == 0 || deG20FKEgk(this.apRsLdOSqL.Nodes[0].Nodes) == 0)
+            if (folderTreeView.Nodes.Count == 0 || CountCheckedLeafNodes(this.folderTreeView.Nodes[0].Nodes) == 0)
             {
                 MessageBox.Show("Please choose folder that you want to export.");
                 return;
             }
             ExportOptions exportOptions = new ExportOptions();
             exportOptions.Owner = this;
-            exportOptions.tempPath = P9SGykWu9G;
-            exportOptions.treeView = apRsLdOSqL;
+            exportOptions.tempPath = tempFolder;
+            exportOptions.treeView = folderTreeView;
             exportOptions.SoftwareAs = sCrGxaYFkB;
-            exportOptions.SourceOSTPath = fmZGc6hvqh;
-            exportOptions.FolderList = PigGFLUSk9;
-            exportOptions.ListTreeNode = XgpGKN4ahe;
+            exportOptions.SourceOSTPath = sourceFile;
+            exportOptions.FolderList = folderList;
+            exportOptions.ListTreeNode = treeNodes;
             exportOptions.DestinationStoreName = f2hG3FNjV3;
             exportOptions.StartPosition = FormStartPosition.CenterScreen;
             exportOptions.FormClosed += delegate { };
@@ -198,11 +204,11 @@ namespace OSTContactConverter
         }
         private void InfoMenuItem_Click(object sender, EventArgs e)
         {
-            cl22niOfqB("");
+            M6W2BNUuU4("");
         }
         private void ContextMenuItem_Click(object sender, System.EventArgs e)
         {
-            cl22niOfqB("");
+            M6W2BNUuU4("");
         }
 
         private void EmptyMenuItem_Click(object sender, System.EventArgs e)
@@ -233,7 +239,7 @@ namespace OSTContactConverter
             {
                 settingsForm = new SettingsForm();
                 settingsForm.Owner = this;
-                settingsForm.Setting = dUNGQLmgIQ;
+                settingsForm.Setting = initSetting;
                 settingsForm.SaveDir = PrPGGmrArM;
                 settingsForm.Lisense = lc;
                 settingsForm.SoftwareAs = sCrGxaYFkB;

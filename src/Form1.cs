@@ -22,34 +22,34 @@ namespace OSTContactConverter
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
             TreeNode rootNode = null;
-            if (System.IO.File.Exists(fmZGc6hvqh))
+            if (System.IO.File.Exists(sourceFile))
             {
                 int imageIndex = 10;
-                if (apRsLdOSqL.InvokeRequired)
+                if (folderTreeView.InvokeRequired)
                 {
-                    apRsLdOSqL.Invoke(new MethodInvoker(() => { rootNode = apRsLdOSqL.Nodes.Add(fmZGc6hvqh); }));
+                    folderTreeView.Invoke(new MethodInvoker(() => { rootNode = folderTreeView.Nodes.Add(sourceFile); }));
                 }
                 else
                 {
-                    rootNode = apRsLdOSqL.Nodes.Add(fmZGc6hvqh);
+                    rootNode = folderTreeView.Nodes.Add(sourceFile);
                 }
                 try
                 {
                     ApplyLicense();
-                    using (hZ9GitoPPU = PersonalStorage.FromFile(fmZGc6hvqh))
+                    using (pst = PersonalStorage.FromFile(sourceFile))
                     {
-                        FolderInfoCollection fic = hZ9GitoPPU.RootFolder.GetSubFolders();
+                        FolderInfoCollection fic = pst.RootFolder.GetSubFolders();
                         foreach (FolderInfo item1 in fic)
                         {
                             TreeNode tempNode = null;
                             try
                             {
                                 int countmessage = item1.ContentCount;
-                                if (apRsLdOSqL.InvokeRequired == true)
+                                if (folderTreeView.InvokeRequired == true)
                                 {
-                                    apRsLdOSqL.Invoke(new MethodInvoker(() =>
+                                    folderTreeView.Invoke(new MethodInvoker(() =>
                                     {
-                                        imageIndex = mZB2ua4sUe(item1.DisplayName, item1.ContainerClass);
+                                        imageIndex = fldrcheck(item1.DisplayName, item1.ContainerClass);
                                         tempNode = rootNode.Nodes.Add(item1.DisplayName, item1.DisplayName, imageIndex, imageIndex);
                                         tempNode.Checked = true;
                                         if (countmessage != 0)
@@ -60,7 +60,7 @@ namespace OSTContactConverter
                                 }
                                 else
                                 {
-                                    imageIndex = mZB2ua4sUe(item1.DisplayName, item1.ContainerClass);
+                                    imageIndex = fldrcheck(item1.DisplayName, item1.ContainerClass);
                                     tempNode = rootNode.Nodes.Add(item1.DisplayName, item1.DisplayName, imageIndex, imageIndex);
                                     tempNode.Checked = true;
                                     if (countmessage != 0)
@@ -73,8 +73,8 @@ namespace OSTContactConverter
                                 cfl.folderInfo = item1;
                                 cfl.TreeNode = tempNode;
                                 cfl.FullPath = tempNode.FullPath;
-                                PigGFLUSk9.Add(cfl);
-                                AddSubFolders(hZ9GitoPPU, item1, tempNode);
+                                folderList.Add(cfl);
+                                AddSubFolders(pst, item1, tempNode);
 
 
                             }
@@ -92,23 +92,23 @@ namespace OSTContactConverter
                 }
             }
 
-            if (apRsLdOSqL.InvokeRequired == true)
+            if (folderTreeView.InvokeRequired == true)
             {
                 MethodInvoker mi = null;
-                apRsLdOSqL.Invoke(mi = new MethodInvoker(() =>
+                folderTreeView.Invoke(mi = new MethodInvoker(() =>
                 {
-                    f6Ws9pkCIv.Value = 0;
+                    progressBar.Value = 0;
                     FilterFolderTree("default");
-                    apRsLdOSqL.ExpandAll();
-                    R7VsFdRZ0W.Text = "";
+                    folderTreeView.ExpandAll();
+                    statusLabel.Text = "";
                 }));
             }
             else
             {
-                f6Ws9pkCIv.Value = 0;
+                progressBar.Value = 0;
                 FilterFolderTree("default");
-                apRsLdOSqL.ExpandAll();
-                R7VsFdRZ0W.Text = "";
+                folderTreeView.ExpandAll();
+                statusLabel.Text = "";
 
             }
 
@@ -129,11 +129,11 @@ namespace OSTContactConverter
                     {
                         TreeNode tempNode = null;
                         int countmessage = item1.ContentCount;
-                        if (apRsLdOSqL.InvokeRequired == true)
+                        if (folderTreeView.InvokeRequired == true)
                         {
-                            apRsLdOSqL.Invoke(new MethodInvoker(() =>
+                            folderTreeView.Invoke(new MethodInvoker(() =>
                             {
-                                imageIndex = mZB2ua4sUe(item1.DisplayName, item1.ContainerClass);
+                                imageIndex = fldrcheck(item1.DisplayName, item1.ContainerClass);
                                 tempNode = node.Nodes.Add(item1.DisplayName, item1.DisplayName, imageIndex, imageIndex);
                                 tempNode.Checked = true;
                                 if (countmessage != 0)
@@ -144,7 +144,7 @@ namespace OSTContactConverter
                         }
                         else
                         {
-                            imageIndex = mZB2ua4sUe(item1.DisplayName, item1.ContainerClass);
+                            imageIndex = fldrcheck(item1.DisplayName, item1.ContainerClass);
                             tempNode = node.Nodes.Add(item1.DisplayName, item1.DisplayName, imageIndex, imageIndex);
                             tempNode.Checked = true;
                             if (countmessage != 0)
@@ -157,7 +157,7 @@ namespace OSTContactConverter
                         cfl.folderInfo = item1;
                         cfl.TreeNode = tempNode;
                         cfl.FullPath = tempNode.FullPath;
-                        PigGFLUSk9.Add(cfl);
+                        folderList.Add(cfl);
 
                         AddSubFolders(mStorage, item1, tempNode);
                     }
@@ -170,42 +170,42 @@ namespace OSTContactConverter
         }
         private void FilterFolderTree(string secimKlasoru)
         {
-            if (apRsLdOSqL.Nodes.Count == 0)
+            if (folderTreeView.Nodes.Count == 0)
             {
                 return;
             }
-            apRsLdOSqL.Nodes[0].Nodes.Clear();
+            folderTreeView.Nodes[0].Nodes.Clear();
             char howToSplit = '\\';
-            XgpGKN4ahe = new List<TreeNode>();
+            treeNodes = new List<TreeNode>();
             if (secimKlasoru == "IPF.Task")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null)
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -220,33 +220,33 @@ namespace OSTContactConverter
             }
             else if (secimKlasoru == "default")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("default"))
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -262,33 +262,33 @@ namespace OSTContactConverter
             }
             else if (secimKlasoru == "IPF.Note")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("note"))
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -304,33 +304,33 @@ namespace OSTContactConverter
             }
             else if (secimKlasoru == "IPF.Appointment")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("appointment"))
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -346,33 +346,33 @@ namespace OSTContactConverter
             }
             else if (secimKlasoru == "contact")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("contact"))
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -388,33 +388,33 @@ namespace OSTContactConverter
             }
             else if (secimKlasoru == "stickynote")
             {
-                foreach (var item in PigGFLUSk9)
+                foreach (var item in folderList)
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("stickynote"))
                     {
-                        string[] parts = item.FullPath.Replace(apRsLdOSqL.Nodes[0].Text, "").Split(howToSplit);
+                        string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)
                         {
                             if (part != "")
                             {
                                 mevcut += part + howToSplit;
-                                int imageIndex = mZB2ua4sUe(part, item.folderInfo.ContainerClass);
-                                TreeNode[] tr = apRsLdOSqL.Nodes.Find(mevcut, true);
+                                int imageIndex = fldrcheck(part, item.folderInfo.ContainerClass);
+                                TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
                                     if (abc1 == null)
                                     {
-                                        abc1 = apRsLdOSqL.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                     else
                                     {
                                         abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
                                         abc1.Checked = true;
-                                        XgpGKN4ahe.Add(abc1);
+                                        treeNodes.Add(abc1);
                                     }
                                 }
                                 else
@@ -532,12 +532,5 @@ namespace OSTContactConverter
         }
 
         
-    }
-
-    public class clsFolderList
-    {
-        public FolderInfo folderInfo { get; set; }
-        public TreeNode TreeNode { get; set; }
-        public string FullPath { get; set; }
     }
 }

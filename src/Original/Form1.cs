@@ -19,7 +19,7 @@ namespace OSTContactConverter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Form1_load(object sender, EventArgs e)
 		{
-			object selectedObject = this.objectListView1.SelectedObject;
+			object selectedObject = this.itemListView.SelectedObject;
 			string s = "";
 			bool flag = selectedObject == null;
 			if (!flag)
@@ -33,14 +33,14 @@ namespace OSTContactConverter
 					{
 						int index = int.Parse(s);
 						Aspose.Email.Outlook.MapiMessage message = null;
-						bool flag3 = this.DisplayMessageList.MessageList == null;
+						bool flag3 = this.currentFolder.MessageList == null;
 						if (flag3)
 						{
-							message = this.arrMessages[index];
+							message = this.messages[index];
 						}
 						else
 						{
-							message = this.DisplayMessageList.MessageList[index];
+							message = this.currentFolder.MessageList[index];
 						}
 						bool flag4 = message == null;
 						if (!flag4)
@@ -76,12 +76,12 @@ namespace OSTContactConverter
 							catch
 							{
 							}
-							this.lblFromValue.Text = entry.From;
-							this.lblSubjectValue.Text = entry.Subject;
-							this.lblDateValue.Text = entry.Date;
-							this.lblToValue.Text = text;
-							this.lblCCValue.Text = text2;
-							this.lviAttachments.Items.Clear();
+							this.headerValueLabel1.Text = entry.From;
+							this.headerValueLabel2.Text = entry.Subject;
+							this.headerValueLabel5.Text = entry.Date;
+							this.headerValueLabel3.Text = text;
+							this.headerValueLabel4.Text = text2;
+							this.sideListView.Items.Clear();
 							bool flag8 = message.Attachments.Count > 0;
 							if (flag8)
 							{
@@ -90,8 +90,8 @@ namespace OSTContactConverter
 									try
 									{
 										string text4 = Path.GetTempPath() + mapiAttachment.FileName;
-										ExtractFile(text4, mapiAttachment.BinaryData);
-										this.lviAttachments.Items.Add(mapiAttachment.FileName, this.simpleImageList2.AddFileIcon(text4));
+										WriteBytesToFile(text4, mapiAttachment.BinaryData);
+										this.sideListView.Items.Add(mapiAttachment.FileName, this.iconListManager.AddFileIcon(text4));
 									}
 									catch
 									{
@@ -116,7 +116,7 @@ namespace OSTContactConverter
 								else
 								{
 									text5 += "test1.htm";
-									File.WriteAllText(text5, this.RTF2HTML(message.BodyRtf));
+									File.WriteAllText(text5, this.ConvertRtfToHtml(message.BodyRtf));
 								}
 							}
 							bool flag12 = message.MessageClass.ToLower().Contains("ipm.contact");
@@ -431,7 +431,7 @@ namespace OSTContactConverter
 								{
 									text6 = text6 + "<NameInfo_Nickname>" + mapiContact.NameInfo.Nickname + "</NameInfo_Nickname>";
 								}
-								string path = this.converted_directory + "tempdata.xml";
+								string path = this.tempFolder + "tempdata.xml";
 								bool flag74 = File.Exists(path);
 								if (flag74)
 								{
@@ -461,7 +461,7 @@ namespace OSTContactConverter
 								text8 += "</Document>";
 								try
 								{
-									text7 = this.converted_directory + "test.mxi";
+									text7 = this.tempFolder + "test.mxi";
 									bool flag75 = File.Exists(text7);
 									if (flag75)
 									{
@@ -479,7 +479,7 @@ namespace OSTContactConverter
 								bool flag76 = text7 != "" && File.Exists(text7);
 								if (flag76)
 								{
-									this.webBrowser1.Url = new Uri(text7);
+									this.previewBrowser.Url = new Uri(text7);
 								}
 							}
 							else
@@ -522,7 +522,7 @@ namespace OSTContactConverter
 											text9 = text9 + "<AppointmentSubject>" + subject + "</AppointmentSubject>";
 										}
 									}
-									string path2 = this.converted_directory + "tempdata.xml";
+									string path2 = this.tempFolder + "tempdata.xml";
 									bool flag84 = File.Exists(path2);
 									if (flag84)
 									{
@@ -552,7 +552,7 @@ namespace OSTContactConverter
 									text13 += "</Document>";
 									try
 									{
-										text12 = this.converted_directory + "test.mxi";
+										text12 = this.tempFolder + "test.mxi";
 										bool flag85 = File.Exists(text12);
 										if (flag85)
 										{
@@ -570,7 +570,7 @@ namespace OSTContactConverter
 									bool flag86 = text12 != "" && File.Exists(text12);
 									if (flag86)
 									{
-										this.webBrowser1.Url = new Uri(text12);
+										this.previewBrowser.Url = new Uri(text12);
 									}
 								}
 								else
@@ -603,7 +603,7 @@ namespace OSTContactConverter
 												text14 = text14 + "<TaskSubject>" + subject2 + "</TaskSubject>";
 											}
 										}
-										string path3 = this.converted_directory + "tempdata.xml";
+										string path3 = this.tempFolder + "tempdata.xml";
 										bool flag92 = File.Exists(path3);
 										if (flag92)
 										{
@@ -633,7 +633,7 @@ namespace OSTContactConverter
 										text18 += "</Document>";
 										try
 										{
-											text17 = this.converted_directory + "test.mxi";
+											text17 = this.tempFolder + "test.mxi";
 											bool flag93 = File.Exists(text17);
 											if (flag93)
 											{
@@ -651,7 +651,7 @@ namespace OSTContactConverter
 										bool flag94 = text17 != "" && File.Exists(text17);
 										if (flag94)
 										{
-											this.webBrowser1.Url = new Uri(text17);
+											this.previewBrowser.Url = new Uri(text17);
 										}
 									}
 									else
@@ -659,7 +659,7 @@ namespace OSTContactConverter
 										bool flag95 = text5 != "" && File.Exists(text5);
 										if (flag95)
 										{
-											this.webBrowser1.Url = new Uri(text5);
+											this.previewBrowser.Url = new Uri(text5);
 										}
 									}
 								}

@@ -18,28 +18,37 @@ namespace OSTContactConverter
 {
     public partial class Form1 : Form
     {
+        private string sCrGxaYFkB;
+        private string HZsG24eqXp;
+        private string ujYGslRudu;
+        private string PrPGGmrArM;
+        private string BgVGXZhNLu;
+        private string f2hG3FNjV3;
+        private string PFqGSjoIeF;
+        private string AmiG18B5RC;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Form1()
         {
-            this.fmZGc6hvqh = "";
+            this.sourceFile = "";
             this.sCrGxaYFkB = "";
             this.HZsG24eqXp = "";
             this.ujYGslRudu = "";
             this.PrPGGmrArM = "";
             this.BgVGXZhNLu = "";
             this.f2hG3FNjV3 = "";
-            this.ScJGYl5hW2 = "";
-            this.XgpGKN4ahe = new List<TreeNode>();
-            this.QlDGBvi42j = new ImageList();
-            this.bHNG8hXpWk = new ImageList();
-            this.dUNGQLmgIQ = new InitSetting();
-            this.PigGFLUSk9 = new List<clsFolderList>();
-            this.E6mGgD8x9A = new List<MapiMessage>();
-            this.RogGq0DiK7 = new List<clsMessageHeader>();
+            this.selectedFolder = "";
+            this.treeNodes = new List<TreeNode>();
+            this.smallImageList = new ImageList();
+            this.largeImageList = new ImageList();
+            this.initSetting = new InitSetting();
+            this.folderList = new List<clsFolderList>();
+            this.messages = new List<MapiMessage>();
+            this.messageHeaders = new List<clsMessageHeader>();
             this.PFqGSjoIeF = "";
             this.AmiG18B5RC = "";
             this.lc = new Lisense();
-            this.wcHxzApofF();
+            this.InitializeComponent();
         }
 
         #region sub Event Declare 00
@@ -48,22 +57,22 @@ namespace OSTContactConverter
         private void mpb2hgufJb(object sender, EventArgs e)
         {
             this.M6W2BNUuU4("");
-            this.apRsLdOSqL.Invoke(new MethodInvoker(this.t5H2bfOcoQ));
+            this.folderTreeView.Invoke(new MethodInvoker(this.InitImageList));
             try
             {
-                this.QlDGBvi42j.ColorDepth = ColorDepth.Depth32Bit;
-                this.bHNG8hXpWk.ColorDepth = ColorDepth.Depth32Bit;
-                this.QlDGBvi42j.ImageSize = new System.Drawing.Size(16, 16);
-                this.bHNG8hXpWk.ImageSize = new System.Drawing.Size(16, 16);
-                this.bSnG9THao4 = new IconListManager(this.QlDGBvi42j, this.bHNG8hXpWk);
-                this.N5Ms8Z9awe.LargeImageList = this.bHNG8hXpWk;
-                this.N5Ms8Z9awe.SmallImageList = this.QlDGBvi42j;
+                this.smallImageList.ColorDepth = ColorDepth.Depth32Bit;
+                this.largeImageList.ColorDepth = ColorDepth.Depth32Bit;
+                this.smallImageList.ImageSize = new System.Drawing.Size(16, 16);
+                this.largeImageList.ImageSize = new System.Drawing.Size(16, 16);
+                this.iconListManager = new IconListManager(this.smallImageList, this.largeImageList);
+                this.sideListView.LargeImageList = this.largeImageList;
+                this.sideListView.SmallImageList = this.smallImageList;
             }
             catch
             {
             }
-            this.R7VsFdRZ0W.Text = "";
-            this.P9SGykWu9G = Path.GetTempPath();
+            this.statusLabel.Text = "";
+            this.tempFolder = Path.GetTempPath();
             this.xbd2G4FYgn();
             this.QHE2cMGAQs();
         }
@@ -81,16 +90,16 @@ namespace OSTContactConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void QHE2cMGAQs()
         {
-            this.fTmsrv4p8m.ImageKey = "";
-            this.u5XsSH0VA7.ImageKey = "";
-            this.fTmsrv4p8m.ImageGetter = new ImageGetterDelegate(this.GetAttachmentImageKey);
-            this.u5XsSH0VA7.ImageGetter = new ImageGetterDelegate(this.GetItemTypeImageKey);
+            this.imageColumn.ImageKey = "";
+            this.statusColumn.ImageKey = "";
+            this.imageColumn.ImageGetter = new ImageGetterDelegate(this.GetAttachmentImageKey);
+            this.statusColumn.ImageGetter = new ImageGetterDelegate(this.GetItemTypeImageKey);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Jaq2xteZmv()
         {
-            foreach (OLVListItem item in this.rh4sgDjx42.SelectedItems)
+            foreach (OLVListItem item in this.itemListView.SelectedItems)
                 item.Checked = !item.Checked;
         }
 
@@ -137,7 +146,7 @@ namespace OSTContactConverter
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new MethodInvoker(this.oBy2e0RLNu));
+                this.Invoke(new MethodInvoker(this.software_activation_status));
                 return;
             }
             if (this.software_activation())
@@ -260,7 +269,7 @@ namespace OSTContactConverter
             try
             {
                 licenseXml = this.BgVGXZhNLu;
-                licenseXml = QPt2KpquoH(this.tte2ksZHHr(licenseXml));
+                licenseXml = QPt2KpquoH(DecryptString(licenseXml));
             }
             catch
             {
@@ -434,13 +443,13 @@ namespace OSTContactConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void bHc2QdxBLq(object sender, TreeViewEventArgs e)
         {
-            apRsLdOSqL.Invoke(new MethodInvoker(lfZ267rgS1));
+            folderTreeView.Invoke(new MethodInvoker(apRsLdOSqL_Begin));
             if (e.Node.Checked)
                 CheckAllChildNodes(e.Node, true);
             else
                 CheckAllChildNodes(e.Node, false);
 
-            apRsLdOSqL.Invoke(new MethodInvoker(OEb27ivlto));
+            folderTreeView.Invoke(new MethodInvoker(apRsLdOSqL_End));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -464,25 +473,25 @@ namespace OSTContactConverter
             try
             {
                 
-                TreeNode selectedNode = this.apRsLdOSqL.SelectedNode;
+                TreeNode selectedNode = this.folderTreeView.SelectedNode;
                 
-                this.ScJGYl5hW2 = "";
+                this.selectedFolder = "";
                 string fullPath = selectedNode.FullPath;
-                this.w98GrAYm32 = null;
-                foreach (clsFolderList folder in this.PigGFLUSk9)
+                this.currentFolder = null;
+                foreach (clsFolderList folder in this.folderList)
                 {
                     if (folder.FullPath == selectedNode.FullPath)
                     {
-                        this.w98GrAYm32 = folder;
+                        this.currentFolder = folder;
                         break;
                     }
                 }
-                if (this.w98GrAYm32 == null)
+                if (this.currentFolder == null)
                     return;
-                this.rh4sgDjx42.ClearObjects();
-                this.RogGq0DiK7 = new List<clsMessageHeader>();
-                this.E6mGgD8x9A = new List<MapiMessage>();
-                if (this.w98GrAYm32.MessageHeaderList == null)
+                this.itemListView.ClearObjects();
+                this.messageHeaders = new List<clsMessageHeader>();
+                this.messages = new List<MapiMessage>();
+                if (this.currentFolder.MessageHeaderList == null)
                 {
                     BackgroundWorker backgroundWorker = new BackgroundWorker();
                     backgroundWorker.DoWork += new DoWorkEventHandler(this.td72qe4MhF);
@@ -490,9 +499,9 @@ namespace OSTContactConverter
                 }
                 else
                 {
-                    this.apRsLdOSqL.Enabled = false;
-                    this.rh4sgDjx42.AddObjects(this.w98GrAYm32.MessageHeaderList);
-                    this.apRsLdOSqL.Enabled = true;
+                    this.folderTreeView.Enabled = false;
+                    this.itemListView.AddObjects(this.currentFolder.MessageHeaderList);
+                    this.folderTreeView.Enabled = true;
                 }
             }
             catch (Exception ex)
@@ -504,19 +513,19 @@ namespace OSTContactConverter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void td72qe4MhF(object sender, DoWorkEventArgs e)
         {
-            if (this.apRsLdOSqL.InvokeRequired)
-                this.apRsLdOSqL.Invoke(new MethodInvoker(this.din2zWonnM));
+            if (this.folderTreeView.InvokeRequired)
+                this.folderTreeView.Invoke(new MethodInvoker(this.apRsLdOSqL_disable));
             else
-                this.apRsLdOSqL.Enabled = false;
-            this.E2y2rOpwvI(this.w98GrAYm32);
-            if (this.apRsLdOSqL.InvokeRequired)
+                this.folderTreeView.Enabled = false;
+            this.processMessage(this.currentFolder);
+            if (this.folderTreeView.InvokeRequired)
             {
-                this.apRsLdOSqL.Invoke(new MethodInvoker(this.e6ushjH5oC));
+                this.folderTreeView.Invoke(new MethodInvoker(this.apRsLdOSqL_enable));
                 return;
             }
-            this.apRsLdOSqL.Enabled = true;
-            this.f6Ws9pkCIv.Value = 0;
-            this.R7VsFdRZ0W.Text = "";
+            this.folderTreeView.Enabled = true;
+            this.progressBar.Value = 0;
+            this.statusLabel.Text = "";
         }
 
         #endregion

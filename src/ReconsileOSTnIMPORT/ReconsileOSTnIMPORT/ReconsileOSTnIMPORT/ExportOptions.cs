@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using LumiSoft.Net.Mime;
 
 namespace OSTContactConverter
 {
@@ -294,7 +295,7 @@ namespace OSTContactConverter
                                                     {
                                                         MapiMessage message = ostPst.ExtractMessage(messageInfo);
                                                         var ppath = message.Subject.Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
-                                                        message.Save(newPath + @"\" + ppath + ".msg");
+                                                        message.Save(newPath + @"\" + ppath + ".eml", Aspose.Email.Mail.SaveOptions.DefaultEml);
                                                         if (this.label19.InvokeRequired)
                                                         {
                                                             this.label19.Invoke(new MethodInvoker(delegate

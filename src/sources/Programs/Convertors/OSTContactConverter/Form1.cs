@@ -12,8 +12,8 @@ namespace OSTContactConverter
         private void Load(object sender, EventArgs e)
         #pragma warning restore CS0108 // 'Form1.Load' hides inherited member 'Control.Load'. Use the new keyword if hiding was intended.
         {
-            this.P9SGykWu9G = System.IO.Path.GetTempPath();
-            N5Ms8Z9awe.Items.Clear();
+            this.tempFolder = System.IO.Path.GetTempPath();
+            sideListView.Items.Clear();
         }
 
 
@@ -27,24 +27,24 @@ namespace OSTContactConverter
         {
             try
             {
-                using (PersonalStorage storage = this.hZ9GitoPPU = PersonalStorage.FromFile(fmZGc6hvqh))
+                using (PersonalStorage storage = this.pst = PersonalStorage.FromFile(sourceFile))
                 {
                     FolderInfo InfoSubFolders = storage.GetFolderById(folderList.folderInfo.EntryId);
                     if (InfoSubFolders != null)
                     {
                         MessageInfoCollection messageInfoCollection = InfoSubFolders.GetContents();
-                        if (this.GtRsNTP51n.InvokeRequired)
+                        if (this.statusStrip.InvokeRequired)
                         {
-                            this.GtRsNTP51n.Invoke(new MethodInvoker(delegate ()
+                            this.statusStrip.Invoke(new MethodInvoker(delegate ()
                             {
-                                this.f6Ws9pkCIv.Maximum = messageInfoCollection.Count + 1;
-                                this.R7VsFdRZ0W.Text = "Retrieving Contents in " + InfoSubFolders.RetrieveFullPath().ToString() + " ...";
+                                this.progressBar.Maximum = messageInfoCollection.Count + 1;
+                                this.statusLabel.Text = "Retrieving Contents in " + InfoSubFolders.RetrieveFullPath().ToString() + " ...";
                             }));
                         }
                         else
                         {
-                            this.f6Ws9pkCIv.Maximum = messageInfoCollection.Count + 1;
-                            this.R7VsFdRZ0W.Text = "Retrieving Contents in " + InfoSubFolders.RetrieveFullPath().ToString() + " ...";
+                            this.progressBar.Maximum = messageInfoCollection.Count + 1;
+                            this.statusLabel.Text = "Retrieving Contents in " + InfoSubFolders.RetrieveFullPath().ToString() + " ...";
                         }
 
                         if (messageInfoCollection.Count > 0)
@@ -56,7 +56,7 @@ namespace OSTContactConverter
                                 try
                                 {
                                     MapiMessage message = storage.ExtractMessage(message_info);
-                                    E6mGgD8x9A.Add(message);
+                                    messages.Add(message);
                                     clsMessageHeader tempheader = new clsMessageHeader();
                                     if (message.Attachments.Count > 0)
                                     {
@@ -77,32 +77,32 @@ namespace OSTContactConverter
                                     }
 
                                     tempheader.Subject = message.Subject;
-                                    if (this.rh4sgDjx42.InvokeRequired)
+                                    if (this.itemListView.InvokeRequired)
                                     {
-                                        this.rh4sgDjx42.Invoke(new MethodInvoker(delegate ()
+                                        this.itemListView.Invoke(new MethodInvoker(delegate ()
                                         {
-                                            this.f6Ws9pkCIv.Value = i;
-                                            this.rh4sgDjx42.AddObject(tempheader);
+                                            this.progressBar.Value = i;
+                                            this.itemListView.AddObject(tempheader);
                                         }));
                                     }
                                     else
                                     {
-                                        this.f6Ws9pkCIv.Value = i;
-                                        this.rh4sgDjx42.AddObject(tempheader);
+                                        this.progressBar.Value = i;
+                                        this.itemListView.AddObject(tempheader);
                                     }
-                                    RogGq0DiK7.Add(tempheader);
+                                    messageHeaders.Add(tempheader);
 
                                     i++;
 
 
 
-                                    if (this.GtRsNTP51n.InvokeRequired)
+                                    if (this.statusStrip.InvokeRequired)
                                     {
-                                        this.W9cseXFUVl.Invoke(new MethodInvoker(delegate ()
+                                        this.statusStrip.Invoke(new MethodInvoker(delegate ()
                                         {
                                             if ((message.Subject != null))
                                             {
-                                                this.R7VsFdRZ0W.Text = "[" + i + "]" + " of " + "[" + counter + "]" + " " + "[" + (message.Subject).ToString() + "]" + " ...";
+                                                this.statusLabel.Text = "[" + i + "]" + " of " + "[" + counter + "]" + " " + "[" + (message.Subject).ToString() + "]" + " ...";
                                             }
                                         }));
                                     }
@@ -110,7 +110,7 @@ namespace OSTContactConverter
                                     {
                                         if ((message.Subject != null))
                                         {
-                                            this.R7VsFdRZ0W.Text = "[" + i + "]" + " of " + "[" + counter + "]" + " " + "[" + (message.Subject).ToString() + "]" + " ...";
+                                            this.statusLabel.Text = "[" + i + "]" + " of " + "[" + counter + "]" + " " + "[" + (message.Subject).ToString() + "]" + " ...";
                                         }
                                     }
                                 }
@@ -121,8 +121,8 @@ namespace OSTContactConverter
                             }
                         }
                     }
-                    folderList.MessageList = E6mGgD8x9A;
-                    folderList.MessageHeaderList = RogGq0DiK7;
+                    folderList.MessageList = messages;
+                    folderList.MessageHeaderList = messageHeaders;
                 }
             }
             catch (Exception ex)

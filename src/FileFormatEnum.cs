@@ -1,0 +1,10 @@
+namespace OSTContactConverter
+{
+    public enum FileFormatEnum
+    {
+        MSG,
+        VCF,
+        PST,
+        EML
+    }
+}

@@ -1,0 +1,6 @@
+namespace OSTContactConverter
+{
+    public class InitSetting
+    {
+    }
+}

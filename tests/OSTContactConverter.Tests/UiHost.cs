@@ -16,9 +16,10 @@ namespace OSTContactConverter.Tests
     internal sealed class UiHost : IDisposable
     {
         public const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        public static readonly string Sample = Path.Combine(Path.GetDirectoryName(typeof(UiHost).Assembly.Location), "data", "sample.ost");
+        public static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample.ost");
 
-        private readonly Thread uiThread;
+        // One UI thread for the whole run: Mono's X11 driver does not bear a second one.
+        private static readonly Control Dispatcher = StartUiThread();
         private readonly BlockingCollection<string> boxes = new BlockingCollection<string>();
         private volatile bool running = true;
 
@@ -27,16 +28,31 @@ namespace OSTContactConverter.Tests
         public UiHost()
         {
             ManualResetEventSlim shown = new ManualResetEventSlim();
-            uiThread = new Thread(() =>
+            Dispatcher.Invoke((MethodInvoker)delegate
             {
                 Form = new Form1();
                 Form.Shown += delegate { shown.Set(); };
-                Application.Run(Form);
+                Form.Show();
             });
-            uiThread.SetApartmentState(ApartmentState.STA);
-            uiThread.Start();
             Assert.True(shown.Wait(TimeSpan.FromSeconds(60)), "the main window did not show");
             new Thread(AnswerBoxes) { IsBackground = true }.Start();
+        }
+
+        private static Control StartUiThread()
+        {
+            Control dispatcher = new Control();
+            ManualResetEventSlim ready = new ManualResetEventSlim();
+            Thread thread = new Thread(() =>
+            {
+                dispatcher.CreateControl();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.Wait();
+            return dispatcher;
         }
 
         public void Ui(Action action)
@@ -67,12 +83,22 @@ namespace OSTContactConverter.Tests
 
         public static FieldInfo Field(object target, string name)
         {
-            return target.GetType().GetField(name, Members);
+            Type type = target.GetType();
+            while (type.GetField(name, Members) == null)
+            {
+                type = type.BaseType;
+            }
+            return type.GetField(name, Members);
         }
 
         public static object Invoke(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, Members).Invoke(target, args);
+        }
+
+        public static clsMessageHeader[] Objects(Welbelix.FastObjectListView list)
+        {
+            return ((System.Collections.IEnumerable)Field(list, "objects").GetValue(list)).Cast<clsMessageHeader>().ToArray();
         }
 
         public static void WaitUntil(Func<bool> done, string what)
@@ -167,11 +193,13 @@ namespace OSTContactConverter.Tests
 
         public void Dispose()
         {
-            if (uiThread.IsAlive)
+            Dispatcher.Invoke((MethodInvoker)delegate
             {
-                Form.BeginInvoke((MethodInvoker)delegate { Form.Close(); });
-            }
-            uiThread.Join(TimeSpan.FromSeconds(30));
+                if (!Form.IsDisposed)
+                {
+                    Form.Close();
+                }
+            });
             running = false;
         }
     }

@@ -16,7 +16,7 @@ namespace OSTContactConverter.Tests
     internal sealed class UiHost : IDisposable
     {
         public const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-        public static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "sample.ost");
+        public static readonly string Sample = Path.Combine(Path.GetDirectoryName(typeof(UiHost).Assembly.Location), "data", "sample.ost");
 
         // One UI thread for the whole run: Mono's X11 driver does not bear a second one.
         private static readonly Control Dispatcher = StartUiThread();
@@ -93,7 +93,7 @@ namespace OSTContactConverter.Tests
 
         public static object Invoke(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, Members).Invoke(target, args);
+            return target.GetType().GetMethods(Members).Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
         public static clsMessageHeader[] Objects(Welbelix.FastObjectListView list)
@@ -137,6 +137,20 @@ namespace OSTContactConverter.Tests
             {
                 ((ComboBox)Field(fileDialog, "fileNameComboBox").GetValue(fileDialog)).Text = path;
                 ((Button)Field(fileDialog, "openSaveButton").GetValue(fileDialog)).PerformClick();
+            });
+        }
+
+        // Answers the folder dialog with the path, as if the user had picked that folder and pressed OK.
+        public void ChooseFolder(string path)
+        {
+            Form dialog = null;
+            WaitUntil(() => (dialog = OpenForms().FirstOrDefault(f => f.GetType().Name == "DialogForm" && Field(f, "owner").GetValue(f) is FolderBrowserDialog)) != null, "the folder dialog");
+            FolderBrowserDialog folderDialog = (FolderBrowserDialog)Field(dialog, "owner").GetValue(dialog);
+            dialog.Invoke((MethodInvoker)delegate
+            {
+                folderDialog.SelectedPath = path;
+                dialog.DialogResult = DialogResult.OK;
+                dialog.Close();
             });
         }
 

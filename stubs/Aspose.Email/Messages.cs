@@ -209,7 +209,7 @@ namespace Aspose.Email.Outlook
             }
             else
             {
-                builder.TextBody = BodyRtf;
+                builder.HtmlBody = RtfPipe.Rtf.ToHtml(BodyRtf);
             }
             foreach (MapiAttachment attachment in Attachments)
             {

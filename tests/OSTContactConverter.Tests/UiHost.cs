@@ -11,8 +11,8 @@ using Xunit;
 
 namespace OSTContactConverter.Tests
 {
-    // Runs Form1 as Program does, on a UI thread of its own, and answers every message box it shows
-    // (OK, or Yes), keeping their texts.
+    // Creates and shows Form1 as Program does, on the run's one UI thread, and answers every message
+    // box it shows (OK, or Yes), keeping their texts.
     internal sealed class UiHost : IDisposable
     {
         public const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

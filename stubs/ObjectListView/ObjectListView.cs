@@ -14,12 +14,6 @@ namespace Welbelix
 
     public class OLVListItem : ListViewItem
     {
-        public OLVListItem(object rowObject)
-        {
-            RowObject = rowObject;
-        }
-
-        public object RowObject { get; private set; }
     }
 
     public class OLVColumn : ColumnHeader
@@ -162,7 +156,7 @@ namespace Welbelix
         private void OnRetrieveItem(object sender, RetrieveVirtualItemEventArgs e)
         {
             object rowObject = objects[e.ItemIndex];
-            OLVListItem item = new OLVListItem(rowObject);
+            OLVListItem item = new OLVListItem();
             for (int i = 0; i < Columns.Count; i++)
             {
                 OLVColumn column = Columns[i] as OLVColumn;

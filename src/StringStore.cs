@@ -104,7 +104,7 @@ namespace OSTContactConverter
             { 10068, "activateSoftwareToolStripMenuItem" },
             { 10138, "aboutToolStripMenuItem.Image" },
             { 10198, "aboutToolStripMenuItem" },
-            { 10246, "About" },
+            { 10246, "Settings" },
             { 10260, "CC:" },
             { 10270, "To:" },
             { 10280, "From :" },

@@ -364,7 +364,7 @@ namespace OSTContactConverter
             toolButton5.Name = StringStore.Text.Get(9280);
             toolButton5.Size = new System.Drawing.Size(104, 84);
             toolButton5.Text = StringStore.Text.Get(9280);
-            toolButton5.Click += new System.EventHandler(InfoMenuItem_Click);
+            toolButton5.Click += new System.EventHandler(SettingsMenuItem_Click);
             menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { menu1Item, menu2Item });
             menuStrip.Location = new System.Drawing.Point(0, 0);
             menuStrip.Name = StringStore.Text.Get(9316);
@@ -408,12 +408,12 @@ namespace OSTContactConverter
             menu2SubItem3.Name = StringStore.Text.Get(10198);
             menu2SubItem3.Size = new System.Drawing.Size(166, 22);
             menu2SubItem3.Text = StringStore.Text.Get(10246);
-            menu2SubItem3.Click += new System.EventHandler(InfoMenuItem_Click);
+            menu2SubItem3.Click += new System.EventHandler(SettingsMenuItem_Click);
             headerValueLabel4.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             headerValueLabel4.BackColor = System.Drawing.Color.Transparent;
             headerValueLabel4.Location = new System.Drawing.Point(59, 66);
             headerValueLabel4.Name = StringStore.Text.Get(5798);
-            headerValueLabel4.Size = new System.Drawing.Size(420, 13);
+            headerValueLabel4.Size = new System.Drawing.Size(420, 15);
             headerValueLabel4.TabIndex = 41;
             headerCaptionLabel4.AutoSize = true;
             headerCaptionLabel4.BackColor = System.Drawing.Color.Transparent;
@@ -427,7 +427,7 @@ namespace OSTContactConverter
             headerValueLabel3.BackColor = System.Drawing.Color.Transparent;
             headerValueLabel3.Location = new System.Drawing.Point(59, 46);
             headerValueLabel3.Name = StringStore.Text.Get(5456);
-            headerValueLabel3.Size = new System.Drawing.Size(420, 13);
+            headerValueLabel3.Size = new System.Drawing.Size(420, 15);
             headerValueLabel3.TabIndex = 39;
             headerCaptionLabel3.AutoSize = true;
             headerCaptionLabel3.BackColor = System.Drawing.Color.Transparent;
@@ -449,7 +449,7 @@ namespace OSTContactConverter
             headerValueLabel1.BackColor = System.Drawing.Color.Transparent;
             headerValueLabel1.Location = new System.Drawing.Point(54, 4);
             headerValueLabel1.Name = StringStore.Text.Get(10296);
-            headerValueLabel1.Size = new System.Drawing.Size(425, 13);
+            headerValueLabel1.Size = new System.Drawing.Size(425, 15);
             headerValueLabel1.TabIndex = 36;
             headerCaptionLabel5.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             headerCaptionLabel5.AutoSize = true;
@@ -464,7 +464,7 @@ namespace OSTContactConverter
             headerValueLabel2.BackColor = System.Drawing.Color.Transparent;
             headerValueLabel2.Location = new System.Drawing.Point(59, 25);
             headerValueLabel2.Name = StringStore.Text.Get(10324);
-            headerValueLabel2.Size = new System.Drawing.Size(420, 13);
+            headerValueLabel2.Size = new System.Drawing.Size(420, 15);
             headerValueLabel2.TabIndex = 37;
             headerValueLabel5.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             headerValueLabel5.AutoSize = true;

@@ -188,6 +188,19 @@ namespace OSTContactConverter.Tests
         }
 
         [Fact]
+        public void HelpSettingsShowsTheTrialVersionNotActivated()
+        {
+            using (UiHost host = new UiHost())
+            {
+                host.Click(() => host.Get<ToolStripMenuItem>("menu2SubItem3").PerformClick());
+                SettingsForm form = host.WaitForForm<SettingsForm>();
+                Assert.Equal(new[] { "Trial Version", "Not activated" }, (string[])form.Invoke((Func<string[]>)(() =>
+                    new[] { form.Controls.Find("softwareAsValueLabel", true)[0].Text, form.Controls.Find("statusValueLabel", true)[0].Text })));
+                form.Invoke((Action)(() => form.Close()));
+            }
+        }
+
+        [Fact]
         public void ExitClosesTheProgram()
         {
             using (UiHost host = new UiHost())

@@ -183,7 +183,7 @@ namespace OSTContactConverter
                 {
                     string mevcut = "";
                     TreeNode abc1 = null;
-                    if (item.FullPath != null)
+                    if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("task"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
                         foreach (string part in parts)

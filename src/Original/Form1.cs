@@ -9,6 +9,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
 
@@ -89,7 +90,7 @@ namespace OSTContactConverter
 								{
 									try
 									{
-										string text4 = Path.GetTempPath() + mapiAttachment.FileName;
+										string text4 = Path.GetTempPath() + Path.GetFileName(mapiAttachment.FileName);
 										WriteBytesToFile(text4, mapiAttachment.BinaryData);
 										this.sideListView.Items.Add(mapiAttachment.FileName, this.iconListManager.AddFileIcon(text4));
 									}
@@ -129,307 +130,307 @@ namespace OSTContactConverter
 								bool flag13 = !string.IsNullOrEmpty(displayName);
 								if (flag13)
 								{
-									text6 = text6 + "<NameInfo_DisplayName>" + displayName + "</NameInfo_DisplayName>";
+									text6 = text6 + "<NameInfo_DisplayName>" + SecurityElement.Escape(displayName) + "</NameInfo_DisplayName>";
 								}
 								bool flag14 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.CompanyName);
 								if (flag14)
 								{
-									text6 = text6 + "<ProfessionalInfo_Company>" + mapiContact.ProfessionalInfo.CompanyName + "</ProfessionalInfo_Company>";
+									text6 = text6 + "<ProfessionalInfo_Company>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.CompanyName) + "</ProfessionalInfo_Company>";
 								}
 								bool flag15 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.DepartmentName);
 								if (flag15)
 								{
-									text6 = text6 + "<ProfessionalInfo_Department>" + mapiContact.ProfessionalInfo.DepartmentName + "</ProfessionalInfo_Department>";
+									text6 = text6 + "<ProfessionalInfo_Department>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.DepartmentName) + "</ProfessionalInfo_Department>";
 								}
 								bool flag16 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.ManagerName);
 								if (flag16)
 								{
-									text6 = text6 + "<ProfessionalInfo_Manager>" + mapiContact.ProfessionalInfo.ManagerName + "</ProfessionalInfo_Manager>";
+									text6 = text6 + "<ProfessionalInfo_Manager>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.ManagerName) + "</ProfessionalInfo_Manager>";
 								}
 								bool flag17 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.OfficeLocation);
 								if (flag17)
 								{
-									text6 = text6 + "<ProfessionalInfo_Office>" + mapiContact.ProfessionalInfo.OfficeLocation + "</ProfessionalInfo_Office>";
+									text6 = text6 + "<ProfessionalInfo_Office>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.OfficeLocation) + "</ProfessionalInfo_Office>";
 								}
 								bool flag18 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Profession);
 								if (flag18)
 								{
-									text6 = text6 + "<ProfessionalInfo_Profession>" + mapiContact.ProfessionalInfo.Profession + "</ProfessionalInfo_Profession>";
+									text6 = text6 + "<ProfessionalInfo_Profession>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Profession) + "</ProfessionalInfo_Profession>";
 								}
 								bool flag19 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Title);
 								if (flag19)
 								{
-									text6 = text6 + "<ProfessionalInfo_Title>" + mapiContact.ProfessionalInfo.Title + "</ProfessionalInfo_Title>";
+									text6 = text6 + "<ProfessionalInfo_Title>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Title) + "</ProfessionalInfo_Title>";
 								}
 								bool flag20 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Assistant);
 								if (flag20)
 								{
-									text6 = text6 + "<ProfessionalInfo_Assistant>" + mapiContact.ProfessionalInfo.Assistant + "</ProfessionalInfo_Assistant>";
+									text6 = text6 + "<ProfessionalInfo_Assistant>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Assistant) + "</ProfessionalInfo_Assistant>";
 								}
 								bool flag21 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.PersonalHomePage);
 								if (flag21)
 								{
-									text6 = text6 + "<PersonalInfo_PersonalHomePage>" + mapiContact.PersonalInfo.PersonalHomePage + "</PersonalInfo_PersonalHomePage>";
+									text6 = text6 + "<PersonalInfo_PersonalHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.PersonalHomePage) + "</PersonalInfo_PersonalHomePage>";
 								}
 								bool flag22 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.BusinessHomePage);
 								if (flag22)
 								{
-									text6 = text6 + "<PersonalInfo_BusinessHomePage>" + mapiContact.PersonalInfo.BusinessHomePage + "</PersonalInfo_BusinessHomePage>";
+									text6 = text6 + "<PersonalInfo_BusinessHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.BusinessHomePage) + "</PersonalInfo_BusinessHomePage>";
 								}
 								bool flag23 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.SpouseName);
 								if (flag23)
 								{
-									text6 = text6 + "<PersonalInfo_Spouse>" + mapiContact.PersonalInfo.SpouseName + "</PersonalInfo_Spouse>";
+									text6 = text6 + "<PersonalInfo_Spouse>" + SecurityElement.Escape(mapiContact.PersonalInfo.SpouseName) + "</PersonalInfo_Spouse>";
 								}
 								bool flag24 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Address);
 								if (flag24)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Address>" + mapiContact.PhysicalAddresses.HomeAddress.Address + "</PhysicalAddress_Home_Address>";
+									text6 = text6 + "<PhysicalAddress_Home_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Address) + "</PhysicalAddress_Home_Address>";
 								}
 								bool flag25 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.City);
 								if (flag25)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_City>" + mapiContact.PhysicalAddresses.HomeAddress.City + "</PhysicalAddress_Home_City>";
+									text6 = text6 + "<PhysicalAddress_Home_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.City) + "</PhysicalAddress_Home_City>";
 								}
 								bool flag26 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Country);
 								if (flag26)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Country>" + mapiContact.PhysicalAddresses.HomeAddress.Country + "</PhysicalAddress_Home_Country>";
+									text6 = text6 + "<PhysicalAddress_Home_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Country) + "</PhysicalAddress_Home_Country>";
 								}
 								bool flag27 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.CountryCode);
 								if (flag27)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_CountryCode>" + mapiContact.PhysicalAddresses.HomeAddress.CountryCode + "</PhysicalAddress_Home_CountryCode>";
+									text6 = text6 + "<PhysicalAddress_Home_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.CountryCode) + "</PhysicalAddress_Home_CountryCode>";
 								}
 								bool flag28 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.PostalCode);
 								if (flag28)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_PostalCode>" + mapiContact.PhysicalAddresses.HomeAddress.PostalCode + "</PhysicalAddress_Home_PostalCode>";
+									text6 = text6 + "<PhysicalAddress_Home_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostalCode) + "</PhysicalAddress_Home_PostalCode>";
 								}
 								bool flag29 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox);
 								if (flag29)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_PostOfficeBox>" + mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox + "</PhysicalAddress_Home_PostOfficeBox>";
+									text6 = text6 + "<PhysicalAddress_Home_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox) + "</PhysicalAddress_Home_PostOfficeBox>";
 								}
 								bool flag30 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince);
 								if (flag30)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_State>" + mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince + "</PhysicalAddress_Home_State>";
+									text6 = text6 + "<PhysicalAddress_Home_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince) + "</PhysicalAddress_Home_State>";
 								}
 								bool flag31 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Street);
 								if (flag31)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Street>" + mapiContact.PhysicalAddresses.HomeAddress.Street + "</PhysicalAddress_Home_Street>";
+									text6 = text6 + "<PhysicalAddress_Home_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Street) + "</PhysicalAddress_Home_Street>";
 								}
 								bool flag32 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Address);
 								if (flag32)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Address>" + mapiContact.PhysicalAddresses.WorkAddress.Address + "</PhysicalAddress_Work_Address>";
+									text6 = text6 + "<PhysicalAddress_Work_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Address) + "</PhysicalAddress_Work_Address>";
 								}
 								bool flag33 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.City);
 								if (flag33)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_City>" + mapiContact.PhysicalAddresses.WorkAddress.City + "</PhysicalAddress_Work_City>";
+									text6 = text6 + "<PhysicalAddress_Work_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.City) + "</PhysicalAddress_Work_City>";
 								}
 								bool flag34 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Country);
 								if (flag34)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Country>" + mapiContact.PhysicalAddresses.WorkAddress.Country + "</PhysicalAddress_Work_Country>";
+									text6 = text6 + "<PhysicalAddress_Work_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Country) + "</PhysicalAddress_Work_Country>";
 								}
 								bool flag35 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.CountryCode);
 								if (flag35)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_CountryCode>" + mapiContact.PhysicalAddresses.WorkAddress.CountryCode + "</PhysicalAddress_Work_CountryCode>";
+									text6 = text6 + "<PhysicalAddress_Work_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.CountryCode) + "</PhysicalAddress_Work_CountryCode>";
 								}
 								bool flag36 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.PostalCode);
 								if (flag36)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_PostalCode>" + mapiContact.PhysicalAddresses.WorkAddress.PostalCode + "</PhysicalAddress_Work_PostalCode>";
+									text6 = text6 + "<PhysicalAddress_Work_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostalCode) + "</PhysicalAddress_Work_PostalCode>";
 								}
 								bool flag37 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox);
 								if (flag37)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_PostOfficeBox>" + mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox + "</PhysicalAddress_Work_PostOfficeBox>";
+									text6 = text6 + "<PhysicalAddress_Work_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox) + "</PhysicalAddress_Work_PostOfficeBox>";
 								}
 								bool flag38 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince);
 								if (flag38)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_State>" + mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince + "</PhysicalAddress_Work_State>";
+									text6 = text6 + "<PhysicalAddress_Work_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince) + "</PhysicalAddress_Work_State>";
 								}
 								bool flag39 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Street);
 								if (flag39)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Street>" + mapiContact.PhysicalAddresses.WorkAddress.Street + "</PhysicalAddress_Work_Street>";
+									text6 = text6 + "<PhysicalAddress_Work_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Street) + "</PhysicalAddress_Work_Street>";
 								}
 								bool flag40 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Address);
 								if (flag40)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Address>" + mapiContact.PhysicalAddresses.OtherAddress.Address + "</PhysicalAddress_Other_Address>";
+									text6 = text6 + "<PhysicalAddress_Other_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Address) + "</PhysicalAddress_Other_Address>";
 								}
 								bool flag41 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.City);
 								if (flag41)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_City>" + mapiContact.PhysicalAddresses.OtherAddress.City + "</PhysicalAddress_Other_City>";
+									text6 = text6 + "<PhysicalAddress_Other_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.City) + "</PhysicalAddress_Other_City>";
 								}
 								bool flag42 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Country);
 								if (flag42)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Country>" + mapiContact.PhysicalAddresses.OtherAddress.Country + "</PhysicalAddress_Other_Country>";
+									text6 = text6 + "<PhysicalAddress_Other_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Country) + "</PhysicalAddress_Other_Country>";
 								}
 								bool flag43 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.CountryCode);
 								if (flag43)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_CountryCode>" + mapiContact.PhysicalAddresses.OtherAddress.CountryCode + "</PhysicalAddress_Other_CountryCode>";
+									text6 = text6 + "<PhysicalAddress_Other_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.CountryCode) + "</PhysicalAddress_Other_CountryCode>";
 								}
 								bool flag44 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.PostalCode);
 								if (flag44)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_PostalCode>" + mapiContact.PhysicalAddresses.OtherAddress.PostalCode + "</PhysicalAddress_Other_PostalCode>";
+									text6 = text6 + "<PhysicalAddress_Other_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostalCode) + "</PhysicalAddress_Other_PostalCode>";
 								}
 								bool flag45 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox);
 								if (flag45)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_PostOfficeBox>" + mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox + "</PhysicalAddress_Other_PostOfficeBox>";
+									text6 = text6 + "<PhysicalAddress_Other_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox) + "</PhysicalAddress_Other_PostOfficeBox>";
 								}
 								bool flag46 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince);
 								if (flag46)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_State>" + mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince + "</PhysicalAddress_Other_State>";
+									text6 = text6 + "<PhysicalAddress_Other_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince) + "</PhysicalAddress_Other_State>";
 								}
 								bool flag47 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Street);
 								if (flag47)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Street>" + mapiContact.PhysicalAddresses.OtherAddress.Street + "</PhysicalAddress_Other_Street>";
+									text6 = text6 + "<PhysicalAddress_Other_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Street) + "</PhysicalAddress_Other_Street>";
 								}
 								bool flag48 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email1.DisplayName);
 								if (flag48)
 								{
-									text6 = text6 + "<Email1_DisplayName>" + mapiContact.ElectronicAddresses.Email1.DisplayName + "</Email1_DisplayName>";
+									text6 = text6 + "<Email1_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.DisplayName) + "</Email1_DisplayName>";
 								}
 								bool flag49 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email1.EmailAddress);
 								if (flag49)
 								{
-									text6 = text6 + "<Email1_Address>" + mapiContact.ElectronicAddresses.Email1.EmailAddress + "</Email1_Address>";
+									text6 = text6 + "<Email1_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.EmailAddress) + "</Email1_Address>";
 								}
 								bool flag50 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email2.DisplayName);
 								if (flag50)
 								{
-									text6 = text6 + "<Email2_DisplayName>" + mapiContact.ElectronicAddresses.Email2.DisplayName + "</Email2_DisplayName>";
+									text6 = text6 + "<Email2_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.DisplayName) + "</Email2_DisplayName>";
 								}
 								bool flag51 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email2.EmailAddress);
 								if (flag51)
 								{
-									text6 = text6 + "<Email2_Address>" + mapiContact.ElectronicAddresses.Email2.EmailAddress + "</Email2_Address>";
+									text6 = text6 + "<Email2_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.EmailAddress) + "</Email2_Address>";
 								}
 								bool flag52 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email3.DisplayName);
 								if (flag52)
 								{
-									text6 = text6 + "<Email3_DisplayName>" + mapiContact.ElectronicAddresses.Email3.DisplayName + "</Email3_DisplayName>";
+									text6 = text6 + "<Email3_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.DisplayName) + "</Email3_DisplayName>";
 								}
 								bool flag53 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email3.EmailAddress);
 								if (flag53)
 								{
-									text6 = text6 + "<Email3_Address>" + mapiContact.ElectronicAddresses.Email3.EmailAddress + "</Email3_Address>";
+									text6 = text6 + "<Email3_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.EmailAddress) + "</Email3_Address>";
 								}
 								bool flag54 = !string.IsNullOrEmpty(mapiContact.Telephones.AssistantTelephoneNumber);
 								if (flag54)
 								{
-									text6 = text6 + "<Telephone_Assistant>" + mapiContact.Telephones.AssistantTelephoneNumber + "</Telephone_Assistant>";
+									text6 = text6 + "<Telephone_Assistant>" + SecurityElement.Escape(mapiContact.Telephones.AssistantTelephoneNumber) + "</Telephone_Assistant>";
 								}
 								bool flag55 = !string.IsNullOrEmpty(mapiContact.Telephones.Business2TelephoneNumber);
 								if (flag55)
 								{
-									text6 = text6 + "<Telephone_Business2>" + mapiContact.Telephones.Business2TelephoneNumber + "</Telephone_Business2>";
+									text6 = text6 + "<Telephone_Business2>" + SecurityElement.Escape(mapiContact.Telephones.Business2TelephoneNumber) + "</Telephone_Business2>";
 								}
 								bool flag56 = !string.IsNullOrEmpty(mapiContact.Telephones.BusinessTelephoneNumber);
 								if (flag56)
 								{
-									text6 = text6 + "<Telephone_Business>" + mapiContact.Telephones.BusinessTelephoneNumber + "</Telephone_Business>";
+									text6 = text6 + "<Telephone_Business>" + SecurityElement.Escape(mapiContact.Telephones.BusinessTelephoneNumber) + "</Telephone_Business>";
 								}
 								bool flag57 = !string.IsNullOrEmpty(mapiContact.Telephones.CallbackTelephoneNumber);
 								if (flag57)
 								{
-									text6 = text6 + "<Telephone_Callback>" + mapiContact.Telephones.CallbackTelephoneNumber + "</Telephone_Callback>";
+									text6 = text6 + "<Telephone_Callback>" + SecurityElement.Escape(mapiContact.Telephones.CallbackTelephoneNumber) + "</Telephone_Callback>";
 								}
 								bool flag58 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.HomeFax.FaxNumber);
 								if (flag58)
 								{
-									text6 = text6 + "<Telephone_HomeFax>" + mapiContact.ElectronicAddresses.HomeFax.FaxNumber + "</Telephone_HomeFax>";
+									text6 = text6 + "<Telephone_HomeFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.HomeFax.FaxNumber) + "</Telephone_HomeFax>";
 								}
 								bool flag59 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.BusinessFax.FaxNumber);
 								if (flag59)
 								{
-									text6 = text6 + "<Telephone_BusinessFax>" + mapiContact.ElectronicAddresses.BusinessFax.FaxNumber + "</Telephone_BusinessFax>";
+									text6 = text6 + "<Telephone_BusinessFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.BusinessFax.FaxNumber) + "</Telephone_BusinessFax>";
 								}
 								bool flag60 = !string.IsNullOrEmpty(mapiContact.Telephones.CarTelephoneNumber);
 								if (flag60)
 								{
-									text6 = text6 + "<Telephone_Car>" + mapiContact.Telephones.CarTelephoneNumber + "</Telephone_Car>";
+									text6 = text6 + "<Telephone_Car>" + SecurityElement.Escape(mapiContact.Telephones.CarTelephoneNumber) + "</Telephone_Car>";
 								}
 								bool flag61 = !string.IsNullOrEmpty(mapiContact.Telephones.CompanyMainTelephoneNumber);
 								if (flag61)
 								{
-									text6 = text6 + "<Telephone_CompanyMain>" + mapiContact.Telephones.CompanyMainTelephoneNumber + "</Telephone_CompanyMain>";
+									text6 = text6 + "<Telephone_CompanyMain>" + SecurityElement.Escape(mapiContact.Telephones.CompanyMainTelephoneNumber) + "</Telephone_CompanyMain>";
 								}
 								bool flag62 = !string.IsNullOrEmpty(mapiContact.Telephones.Home2TelephoneNumber);
 								if (flag62)
 								{
-									text6 = text6 + "<Telephone_Home2>" + mapiContact.Telephones.Home2TelephoneNumber + "</Telephone_Home2>";
+									text6 = text6 + "<Telephone_Home2>" + SecurityElement.Escape(mapiContact.Telephones.Home2TelephoneNumber) + "</Telephone_Home2>";
 								}
 								bool flag63 = !string.IsNullOrEmpty(mapiContact.Telephones.HomeTelephoneNumber);
 								if (flag63)
 								{
-									text6 = text6 + "<Telephone_Home>" + mapiContact.Telephones.HomeTelephoneNumber + "</Telephone_Home>";
+									text6 = text6 + "<Telephone_Home>" + SecurityElement.Escape(mapiContact.Telephones.HomeTelephoneNumber) + "</Telephone_Home>";
 								}
 								bool flag64 = !string.IsNullOrEmpty(mapiContact.Telephones.IsdnNumber);
 								if (flag64)
 								{
-									text6 = text6 + "<Telephone_Isdn>" + mapiContact.Telephones.IsdnNumber + "</Telephone_Isdn>";
+									text6 = text6 + "<Telephone_Isdn>" + SecurityElement.Escape(mapiContact.Telephones.IsdnNumber) + "</Telephone_Isdn>";
 								}
 								bool flag65 = !string.IsNullOrEmpty(mapiContact.Telephones.MobileTelephoneNumber);
 								if (flag65)
 								{
-									text6 = text6 + "<Telephone_Mobile>" + mapiContact.Telephones.MobileTelephoneNumber + "</Telephone_Mobile>";
+									text6 = text6 + "<Telephone_Mobile>" + SecurityElement.Escape(mapiContact.Telephones.MobileTelephoneNumber) + "</Telephone_Mobile>";
 								}
 								bool flag66 = !string.IsNullOrEmpty(mapiContact.Telephones.OtherTelephoneNumber);
 								if (flag66)
 								{
-									text6 = text6 + "<Telephone_Other>" + mapiContact.Telephones.OtherTelephoneNumber + "</Telephone_Other>";
+									text6 = text6 + "<Telephone_Other>" + SecurityElement.Escape(mapiContact.Telephones.OtherTelephoneNumber) + "</Telephone_Other>";
 								}
 								bool flag67 = !string.IsNullOrEmpty(mapiContact.Telephones.PagerTelephoneNumber);
 								if (flag67)
 								{
-									text6 = text6 + "<Telephone_Pager>" + mapiContact.Telephones.PagerTelephoneNumber + "</Telephone_Pager>";
+									text6 = text6 + "<Telephone_Pager>" + SecurityElement.Escape(mapiContact.Telephones.PagerTelephoneNumber) + "</Telephone_Pager>";
 								}
 								bool flag68 = !string.IsNullOrEmpty(mapiContact.Telephones.PrimaryTelephoneNumber);
 								if (flag68)
 								{
-									text6 = text6 + "<Telephone_Primary>" + mapiContact.Telephones.PrimaryTelephoneNumber + "</Telephone_Primary>";
+									text6 = text6 + "<Telephone_Primary>" + SecurityElement.Escape(mapiContact.Telephones.PrimaryTelephoneNumber) + "</Telephone_Primary>";
 								}
 								bool flag69 = !string.IsNullOrEmpty(mapiContact.Telephones.RadioTelephoneNumber);
 								if (flag69)
 								{
-									text6 = text6 + "<Telephone_Radio>" + mapiContact.Telephones.RadioTelephoneNumber + "</Telephone_Radio>";
+									text6 = text6 + "<Telephone_Radio>" + SecurityElement.Escape(mapiContact.Telephones.RadioTelephoneNumber) + "</Telephone_Radio>";
 								}
 								bool flag70 = !string.IsNullOrEmpty(mapiContact.Telephones.TelexNumber);
 								if (flag70)
 								{
-									text6 = text6 + "<Telephone_Telex>" + mapiContact.Telephones.TelexNumber + "</Telephone_Telex>";
+									text6 = text6 + "<Telephone_Telex>" + SecurityElement.Escape(mapiContact.Telephones.TelexNumber) + "</Telephone_Telex>";
 								}
 								bool flag71 = !string.IsNullOrEmpty(mapiContact.Telephones.TtyTddPhoneNumber);
 								if (flag71)
 								{
-									text6 = text6 + "<Telephone_TTYTDD>" + mapiContact.Telephones.TtyTddPhoneNumber + "</Telephone_TTYTDD>";
+									text6 = text6 + "<Telephone_TTYTDD>" + SecurityElement.Escape(mapiContact.Telephones.TtyTddPhoneNumber) + "</Telephone_TTYTDD>";
 								}
 								bool flag72 = !string.IsNullOrEmpty(mapiContact.NameInfo.Initials);
 								if (flag72)
 								{
-									text6 = text6 + "<NameInfo_Initials>" + mapiContact.NameInfo.Initials + "</NameInfo_Initials>";
+									text6 = text6 + "<NameInfo_Initials>" + SecurityElement.Escape(mapiContact.NameInfo.Initials) + "</NameInfo_Initials>";
 								}
 								bool flag73 = !string.IsNullOrEmpty(mapiContact.NameInfo.Nickname);
 								if (flag73)
 								{
-									text6 = text6 + "<NameInfo_Nickname>" + mapiContact.NameInfo.Nickname + "</NameInfo_Nickname>";
+									text6 = text6 + "<NameInfo_Nickname>" + SecurityElement.Escape(mapiContact.NameInfo.Nickname) + "</NameInfo_Nickname>";
 								}
 								string path = this.tempFolder + "tempdata.xml";
 								bool flag74 = File.Exists(path);
@@ -509,7 +510,7 @@ namespace OSTContactConverter
 										bool flag81 = !string.IsNullOrEmpty(location);
 										if (flag81)
 										{
-											text9 = text9 + "<AppointmentLocation>" + location + "</AppointmentLocation>";
+											text9 = text9 + "<AppointmentLocation>" + SecurityElement.Escape(location) + "</AppointmentLocation>";
 										}
 									}
 									bool flag82 = ((MapiMessageItemBase)mapiCalendar).Subject != null;
@@ -519,7 +520,7 @@ namespace OSTContactConverter
 										bool flag83 = !string.IsNullOrEmpty(subject);
 										if (flag83)
 										{
-											text9 = text9 + "<AppointmentSubject>" + subject + "</AppointmentSubject>";
+											text9 = text9 + "<AppointmentSubject>" + SecurityElement.Escape(subject) + "</AppointmentSubject>";
 										}
 									}
 									string path2 = this.tempFolder + "tempdata.xml";
@@ -600,7 +601,7 @@ namespace OSTContactConverter
 											bool flag91 = !string.IsNullOrEmpty(subject2);
 											if (flag91)
 											{
-												text14 = text14 + "<TaskSubject>" + subject2 + "</TaskSubject>";
+												text14 = text14 + "<TaskSubject>" + SecurityElement.Escape(subject2) + "</TaskSubject>";
 											}
 										}
 										string path3 = this.tempFolder + "tempdata.xml";

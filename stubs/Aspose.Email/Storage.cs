@@ -38,10 +38,10 @@ namespace Aspose.Email.Outlook.Pst
     {
         Appointment,
         Contacts,
-        Journal,
+        Drafts,
         Inbox,
-        Outbox,
-        SentItems,
+        Journal,
+        Notes,
         Tasks
     }
 
@@ -98,7 +98,7 @@ namespace Aspose.Email.Outlook.Pst
             {
                 return existing;
             }
-            string[] classes = { "IPF.Appointment", "IPF.Contact", "IPF.Journal", "IPF.Note", "IPF.Note", "IPF.Note", "IPF.Task" };
+            string[] classes = { "IPF.Appointment", "IPF.Contact", "IPF.Note", "IPF.Note", "IPF.Journal", "IPF.StickyNote", "IPF.Task" };
             return RootFolder.AddSubFolder(name, classes[(int)folder]);
         }
 

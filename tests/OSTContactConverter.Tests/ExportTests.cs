@@ -12,6 +12,7 @@ namespace OSTContactConverter.Tests
     public class ExportTests
     {
         private const string TrialWarning = "Please Select Detailed Version to Convert all the Items.";
+        private const string Completed = "Conversion Completed!";
 
         [Fact]
         public void ExportWithNoTickedFolderAsksToChooseOne()
@@ -33,13 +34,13 @@ namespace OSTContactConverter.Tests
             {
                 host.Open(UiHost.Sample);
                 host.Click(() => host.Get<Button>("contactButton").PerformClick());
-                Export(host, destination, "rbPst");
+                Assert.Equal(Completed, Export(host, destination, "rbPst"));
             }
             using (PersonalStorage pst = PersonalStorage.FromFile(Path.Combine(destination, "sample.pst")))
             {
                 Assert.Equal("sample", pst.RootFolder.DisplayName);
-                Assert.Equal(new[] { "Calendar", "Contacts", "Drafts", "Inbox", "Journal", "Notes", "Tasks", "Top of Information Store" },
-                    pst.RootFolder.GetSubFolders().Select(f => f.DisplayName));
+                Assert.Equal(new[] { "Calendar IPF.Appointment", "Contacts IPF.Contact", "Drafts IPF.Note", "Inbox IPF.Note", "Journal IPF.Journal",
+                    "Notes IPF.StickyNote", "Tasks IPF.Task", "Top of Information Store IPM.Note" }, pst.RootFolder.GetSubFolders().Select(f => f.DisplayName + " " + f.ContainerClass));
                 FolderInfo contacts = pst.RootFolder.GetSubFolders().Last().GetSubFolders().Single();
                 Assert.Equal("Contacts IPM.Contact", contacts.DisplayName + " " + contacts.ContainerClass);
                 Assert.Equal(new[] { "Jane Roe", "John Doe" }, contacts.GetContents().Select(m => pst.ExtractMessage(m).Subject));
@@ -54,7 +55,7 @@ namespace OSTContactConverter.Tests
             {
                 host.Open(UiHost.Sample);
                 host.Click(() => host.Get<Button>("contactButton").PerformClick());
-                Export(host, destination, "rbNative");
+                Assert.Equal(Completed, Export(host, destination, "rbNative"));
             }
             string folder = Path.Combine(destination, "Top of Information Store", "Contacts");
             Assert.Equal(new[] { "Jane Roe.vcf", "John Doe.vcf" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
@@ -75,7 +76,7 @@ namespace OSTContactConverter.Tests
             {
                 host.Open(UiHost.Sample);
                 host.Call("FilterFolderTree", "IPF.Note");
-                Export(host, destination, "rbEml");
+                Assert.Equal(Completed, Export(host, destination, "rbEml"));
             }
             string folder = Path.Combine(destination, "Top of Information Store", "Inbox");
             Assert.Equal(new[] { "Lunch on Friday.eml", "Quarterly report.eml" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
@@ -90,6 +91,35 @@ namespace OSTContactConverter.Tests
         }
 
         [Fact]
+        public void EmlExportKeepsMessagesThatShareOrLackASubject()
+        {
+            string destination = NewFolder();
+            using (UiHost host = new UiHost())
+            {
+                host.Open(UiHost.Details);
+                host.Call("FilterFolderTree", "IPF.Note");
+                Assert.Equal(Completed, Export(host, destination, "rbEml"));
+            }
+            string folder = Path.Combine(destination, "Top of Information Store", "Inbox");
+            Assert.Equal(new[] { "Minutes of the first meeting.", "Minutes of the second meeting.", "A note without a subject." },
+                new[] { "Minutes.eml", "Minutes (2).eml", ".eml" }.Select(n => MimeMessage.Load(Path.Combine(folder, n)).TextBody.Trim()));
+        }
+
+        [Fact]
+        public void ExportOfAStoreThatCannotBeReadSaysSoAndLetsTheUserConvertAgain()
+        {
+            string source = Path.Combine(NewFolder(), "sample.ost");
+            File.Copy(UiHost.Sample, source);
+            using (UiHost host = new UiHost())
+            {
+                host.Open(source);
+                host.Click(() => host.Get<Button>("contactButton").PerformClick());
+                File.WriteAllText(source, "not a store");
+                Assert.StartsWith("Data at the root level is invalid", Export(host, NewFolder(), "rbEml"));
+            }
+        }
+
+        [Fact]
         public void UnactivatedExportConvertsAtMostThirtyItemsAFolder()
         {
             string source = Path.Combine(NewFolder(), "big.ost");
@@ -101,7 +131,7 @@ namespace OSTContactConverter.Tests
             {
                 host.Open(source);
                 host.Click(() => host.Get<Button>("contactButton").PerformClick());
-                Export(host, destination, "rbNative");
+                Assert.Equal(Completed, Export(host, destination, "rbNative"));
             }
             Assert.Equal(30, Directory.GetFiles(Path.Combine(destination, "Contacts")).Length);
         }
@@ -156,8 +186,9 @@ namespace OSTContactConverter.Tests
             return path;
         }
 
-        // Opens the export dialog, picks the destination in its Browse dialog and the format, converts, and closes it.
-        private static void Export(UiHost host, string destination, string format)
+        // Opens the export dialog, picks the destination in its Browse dialog and the format, converts, and closes it;
+        // returns the message that ends the conversion, after which Convert can be pressed again.
+        private static string Export(UiHost host, string destination, string format)
         {
             host.Click(() => host.Get<ToolStripMenuItem>("menu1SubItem2").PerformClick());
             ExportOptions dialog = host.WaitForForm<ExportOptions>();
@@ -170,10 +201,12 @@ namespace OSTContactConverter.Tests
                 ((Button)UiHost.Field(dialog, "doConvert").GetValue(dialog)).PerformClick();
             }));
             Assert.Equal(TrialWarning, host.NextBox());
-            Assert.Equal("Conversion Completed!", host.NextBox());
+            string result = host.NextBox();
+            Assert.True((bool)dialog.Invoke((Func<bool>)(() => ((Button)UiHost.Field(dialog, "doConvert").GetValue(dialog)).Enabled)));
             dialog.Invoke((Action)(() => ((Button)UiHost.Field(dialog, "CloseButton").GetValue(dialog)).PerformClick()));
             Assert.Equal("All Progress will be lost. Are you sure to close?", host.NextBox());
             UiHost.WaitUntil(() => !Application.OpenForms.OfType<ExportOptions>().Any(), "the dialog to close");
+            return result;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace OSTContactConverter.Tests
                 Assert.Equal(new[] { "Calendar (1)" }, Shown(host, "IPF.Appointment"));
                 Assert.Equal(new[] { "Contacts (2)" }, Shown(host, "contact"));
                 Assert.Equal(new[] { "Top of Information Store", "Contacts (2)" }, host.Get<List<TreeNode>>("treeNodes").Select(n => n.Text));
-                Assert.Equal(new[] { "Inbox (2)", "Contacts (2)", "Calendar (1)", "Tasks (1)" }, Shown(host, "IPF.Task"));
+                Assert.Equal(new[] { "Tasks (1)" }, Shown(host, "IPF.Task"));
                 Assert.Empty(Shown(host, "stickynote"));
                 Assert.Empty(Shown(host, "default"));
             }

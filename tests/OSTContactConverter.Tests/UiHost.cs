@@ -17,6 +17,7 @@ namespace OSTContactConverter.Tests
     {
         public const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         public static readonly string Sample = Path.Combine(Path.GetDirectoryName(typeof(UiHost).Assembly.Location), "data", "sample.ost");
+        public static readonly string Details = Path.Combine(Path.GetDirectoryName(Sample), "details.ost");
 
         // One UI thread for the whole run: Mono's X11 driver does not bear a second one.
         private static readonly Control Dispatcher = StartUiThread();

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Welbelix;
 using Xunit;
 
@@ -151,16 +152,42 @@ namespace OSTContactConverter.Tests
             using (UiHost host = new UiHost())
             {
                 host.Open(UiHost.Sample);
-                host.Call("FilterFolderTree", "IPF.Task");
+                host.Call("FilterFolderTree", "IPF.Appointment");
                 string temp = Path.GetTempPath();
                 SelectFolder(host, "Calendar");
                 SelectItem(host, 0);
                 Assert.Equal("<AppointmentStart>" + new DateTime(2024, 3, 11, 9, 0, 0) + "</AppointmentStart><AppointmentEnd>" + new DateTime(2024, 3, 11, 10, 0, 0)
                     + "</AppointmentEnd><AppointmentLocation>Room 4</AppointmentLocation><AppointmentSubject>Budget review</AppointmentSubject>", File.ReadAllText(temp + "tempdata.xml"));
+                host.Call("FilterFolderTree", "IPF.Task");
                 SelectFolder(host, "Tasks");
                 SelectItem(host, 0);
                 Assert.Equal("<TaskStart>" + new DateTime(2024, 3, 8, 9, 0, 0) + "</TaskStart><TaskDue>" + new DateTime(2024, 3, 15, 17, 0, 0)
                     + "</TaskDue><TaskSubject>Send invoices</TaskSubject>", File.ReadAllText(temp + "tempdata.xml"));
+            }
+        }
+
+        [Fact]
+        public void PreviewKeepsAttachmentsInTheTempFolderAndEscapesTheItemXml()
+        {
+            string temp = Path.GetTempPath();
+            File.Delete(temp + "minutes.txt");
+            using (UiHost host = new UiHost())
+            {
+                host.Open(UiHost.Details);
+                host.Call("FilterFolderTree", "IPF.Note");
+                SelectFolder(host, "Inbox");
+                SelectItem(host, 0);
+                Assert.Equal("docs/minutes.txt", host.Ui(() => host.Get<ListView>("sideListView").Items.Cast<ListViewItem>().Single().Text));
+                Assert.Equal("First meeting", File.ReadAllText(temp + "minutes.txt"));
+
+                host.Call("FilterFolderTree", "contact");
+                SelectFolder(host, "Contacts");
+                SelectItem(host, 0);
+                Assert.Equal("Smith & Sons <Ltd>", ItemXml().Element("ProfessionalInfo_Company").Value);
+                host.Call("FilterFolderTree", "IPF.Appointment");
+                SelectFolder(host, "Calendar");
+                SelectItem(host, 0);
+                Assert.Equal("Room 4 & 5 Q&A", ItemXml().Element("AppointmentLocation").Value + " " + ItemXml().Element("AppointmentSubject").Value);
             }
         }
 
@@ -216,6 +243,12 @@ namespace OSTContactConverter.Tests
             host.Ui(() => node.TreeView.SelectedNode = node);
             UiHost.WaitUntil(() => host.Get<clsFolderList>("currentFolder")?.MessageHeaderList != null && host.Ui(() => node.TreeView.Enabled), "the items of " + name);
             return host.Ui(() => UiHost.Objects(host.Get<FastObjectListView>("itemListView")));
+        }
+
+        // The item XML that the preview writes, read under one root.
+        private static XElement ItemXml()
+        {
+            return XElement.Parse("<Item>" + File.ReadAllText(Path.GetTempPath() + "tempdata.xml") + "</Item>");
         }
 
         private static void SelectItem(UiHost host, int index)

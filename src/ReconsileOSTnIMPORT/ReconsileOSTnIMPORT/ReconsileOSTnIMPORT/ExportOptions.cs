@@ -294,7 +294,11 @@ namespace OSTContactConverter
                                                     try
                                                     {
                                                         MapiMessage message = ostPst.ExtractMessage(messageInfo);
-                                                        var ppath = message.Subject.Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                        var ppath = (message.Subject ?? "").Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                        if (File.Exists(newPath + @"\" + ppath + ".eml"))
+                                                        {
+                                                            ppath = ppath + " (" + i + ")";
+                                                        }
                                                         message.Save(newPath + @"\" + ppath + ".eml", Aspose.Email.Mail.SaveOptions.DefaultEml);
                                                         if (this.label19.InvokeRequired)
                                                         {
@@ -372,7 +376,11 @@ namespace OSTContactConverter
                                                     try
                                                     {
                                                         MapiMessage message = ostPst.ExtractMessage(messageInfo);
-                                                        var ppath = message.Subject.Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                        var ppath = (message.Subject ?? "").Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                        if (File.Exists(newPath + @"\" + ppath + ".vcf"))
+                                                        {
+                                                            ppath = ppath + " (" + i + ")";
+                                                        }
                                                         if (message.MessageClass.ToLower().Contains("contact"))
                                                         {
                                                             var contact = (Aspose.Email.Outlook.MapiContact)message.ToMapiMessageItem();
@@ -457,7 +465,11 @@ namespace OSTContactConverter
                                                             && !message.MessageClass.ToLower().Contains("sticky")
                                                             && !message.MessageClass.ToLower().Contains("activity"))
                                                         {
-                                                            var ppath = message.Subject.Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                            var ppath = (message.Subject ?? "").Replace("\\", "").Replace(@"/", "").Replace(@"/", "").Replace(":", "");
+                                                            if (File.Exists(newPath + @"\" + ppath + ".eml"))
+                                                            {
+                                                                ppath = ppath + " (" + i + ")";
+                                                            }
                                                             message.Save(newPath + @"\" + ppath + ".eml", Aspose.Email.Mail.SaveOptions.DefaultEml);
 
 
@@ -479,9 +491,9 @@ namespace OSTContactConverter
                                                             }
                                                             else
                                                             {
-                                                                bodyType = "application/rtf";
+                                                                bodyType = "text/html";
                                                                 tempFolder = tempFolder + @"\temphtml.html";
-                                                                theActualBody = message.BodyRtf;
+                                                                theActualBody = new MarkupConverter.MarkupConverter1().ConvertRtfToHtml(message.BodyRtf);
                                                             }
 
                                                             string allAttachmentsFiles = "";
@@ -491,7 +503,7 @@ namespace OSTContactConverter
                                                                 {
                                                                     try
                                                                     {
-                                                                        string attcahfilepath = Path.GetTempPath() + mapiAttachment.FileName;
+                                                                        string attcahfilepath = Path.GetTempPath() + Path.GetFileName(mapiAttachment.FileName);
                                                                         SaveByteArrayToFile(attcahfilepath, mapiAttachment.BinaryData);
                                                                         allAttachmentsFiles = allAttachmentsFiles + attcahfilepath + "|";
                                                                     }
@@ -604,7 +616,14 @@ namespace OSTContactConverter
                     }
                     cleanupdlls();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    this.doConvert.Invoke(new MethodInvoker(delegate
+                    {
+                        doConvert.Enabled = true;
+                        MessageBox.Show(ex.Message);
+                    }));
+                }
             }
         }
         private string ToUpperFirstLetterWords(string inputString)
@@ -684,10 +703,10 @@ namespace OSTContactConverter
                 {
                     pstFile.CreatePredefinedFolder("Calendar", StandardIpmFolder.Appointment);
                     pstFile.CreatePredefinedFolder("Contacts", StandardIpmFolder.Contacts);
-                    pstFile.CreatePredefinedFolder("Drafts", StandardIpmFolder.Journal);
+                    pstFile.CreatePredefinedFolder("Drafts", StandardIpmFolder.Drafts);
                     pstFile.CreatePredefinedFolder("Inbox", StandardIpmFolder.Inbox);
-                    pstFile.CreatePredefinedFolder("Journal", StandardIpmFolder.Outbox);
-                    pstFile.CreatePredefinedFolder("Notes", StandardIpmFolder.SentItems);
+                    pstFile.CreatePredefinedFolder("Journal", StandardIpmFolder.Journal);
+                    pstFile.CreatePredefinedFolder("Notes", StandardIpmFolder.Notes);
                     pstFile.CreatePredefinedFolder("Tasks", StandardIpmFolder.Tasks);
                 }
                 catch
@@ -808,7 +827,7 @@ namespace OSTContactConverter
                 {
                     try
                     {
-                        string[] spliteTo = Regex.Split(emlTo, "; ");
+                        string[] spliteTo = Regex.Split(emlTo, ";");
                         foreach (string st in spliteTo)
                         {
                             if (st != "")
@@ -905,7 +924,7 @@ namespace OSTContactConverter
                     {
                         me.Cc = new AddressList();
                         emlCC.Trim();
-                        string[] spliteCc = Regex.Split(emlCC, "; ");
+                        string[] spliteCc = Regex.Split(emlCC, ";");
                         foreach (string st in spliteCc)
                         {
                             if (st != "")
@@ -955,7 +974,7 @@ namespace OSTContactConverter
                     {
                         me.Bcc = new AddressList();
                         emlBcc.Trim();
-                        string[] spliteBcc = Regex.Split(emlBcc, "; ");
+                        string[] spliteBcc = Regex.Split(emlBcc, ";");
                         foreach (string st in spliteBcc)
                         {
                             if (st != "")

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Aspose.Email.Outlook;
 using Microsoft.Win32;
-using Welbelix;
+using BrightIdeasSoftware;
 
 namespace OSTContactConverter
 {

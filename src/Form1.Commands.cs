@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Aspose.Email.Outlook.Pst;
-using Welbelix;
+using BrightIdeasSoftware;
 using MarkupConverter;
 using Aspose.Email.Outlook;
 

@@ -1,7 +1,7 @@
 using Aspose.Email.Outlook;
 using Aspose.Email.Outlook.Pst;
 using MarkupConverter;
-using Welbelix;
+using BrightIdeasSoftware;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -1,6 +1,6 @@
 using Aspose.Email.Outlook;
 using Aspose.Email.Outlook.Pst;
-using Welbelix;
+using BrightIdeasSoftware;
 using System;
 using System.Collections;
 using System.Collections.Generic; 

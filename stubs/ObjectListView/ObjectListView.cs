@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Welbelix
+namespace BrightIdeasSoftware
 {
     public delegate object ImageGetterDelegate(object rowObject);
 

@@ -97,7 +97,7 @@ namespace OSTContactConverter.Tests
             return target.GetType().GetMethods(Members).Single(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
         }
 
-        public static clsMessageHeader[] Objects(Welbelix.FastObjectListView list)
+        public static clsMessageHeader[] Objects(BrightIdeasSoftware.FastObjectListView list)
         {
             return ((System.Collections.IEnumerable)Field(list, "objects").GetValue(list)).Cast<clsMessageHeader>().ToArray();
         }

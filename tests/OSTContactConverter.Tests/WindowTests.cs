@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Welbelix;
+using BrightIdeasSoftware;
 using Xunit;
 
 namespace OSTContactConverter.Tests

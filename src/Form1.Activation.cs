@@ -23,7 +23,7 @@ namespace OSTContactConverter
         private string ujYGslRudu;
         private string PrPGGmrArM;
         private string BgVGXZhNLu;
-        private string f2hG3FNjV3;
+        private string destinationStoreName;
         private string PFqGSjoIeF;
         private string AmiG18B5RC;
 
@@ -36,7 +36,7 @@ namespace OSTContactConverter
             this.ujYGslRudu = "";
             this.PrPGGmrArM = "";
             this.BgVGXZhNLu = "";
-            this.f2hG3FNjV3 = "";
+            this.destinationStoreName = "";
             this.selectedFolder = "";
             this.treeNodes = new List<TreeNode>();
             this.smallImageList = new ImageList();
@@ -54,9 +54,9 @@ namespace OSTContactConverter
         #region sub Event Declare 00
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void mpb2hgufJb(object sender, EventArgs e)
+        private void Form1_Load(object sender, EventArgs e)
         {
-            this.M6W2BNUuU4("");
+            this.ShowInfo("");
             this.folderTreeView.Invoke(new MethodInvoker(this.InitImageList));
             try
             {
@@ -74,11 +74,11 @@ namespace OSTContactConverter
             this.statusLabel.Text = "";
             this.tempFolder = Path.GetTempPath();
             this.xbd2G4FYgn();
-            this.QHE2cMGAQs();
+            this.SetColumnImageGetters();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void tHv28cuOtR(object sender, EventArgs e)
+        private void SideListView_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
@@ -88,7 +88,7 @@ namespace OSTContactConverter
         #region function Declare 00
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void QHE2cMGAQs()
+        private void SetColumnImageGetters()
         {
             this.imageColumn.ImageKey = "";
             this.statusColumn.ImageKey = "";
@@ -97,7 +97,7 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Jaq2xteZmv()
+        private void ToggleSelectedItemsChecked()
         {
             foreach (OLVListItem item in this.itemListView.SelectedItems)
                 item.Checked = !item.Checked;
@@ -176,13 +176,13 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Cgm2iHdeGS()
+        private void ShowActivationForm()
         {
-            u closure = new u();
+            ActivationFormClosure closure = new ActivationFormClosure();
             closure.actFrm = new ActivationForm();
             closure.actFrm.Owner = this;
             closure.actFrm.StartPosition = FormStartPosition.CenterScreen;
-            closure.actFrm.FormClosed += new FormClosedEventHandler(closure.cg);
+            closure.actFrm.FormClosed += new FormClosedEventHandler(closure.OnFormClosed);
             closure.actFrm.ShowDialog();
         }
 
@@ -375,12 +375,12 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void M6W2BNUuU4(string value)
+        private void ShowInfo(string value)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void dUO29UR7nY(TreeView tree, string path, char pathSeparator)
+        private void AddPathToTree(TreeView tree, string path, char pathSeparator)
         {
             TreeNode node = null;
             int imageIndex = 0;
@@ -441,15 +441,15 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void bHc2QdxBLq(object sender, TreeViewEventArgs e)
+        private void FolderTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            folderTreeView.Invoke(new MethodInvoker(apRsLdOSqL_Begin));
+            folderTreeView.Invoke(new MethodInvoker(BeginFolderTreeUpdate));
             if (e.Node.Checked)
                 CheckAllChildNodes(e.Node, true);
             else
                 CheckAllChildNodes(e.Node, false);
 
-            folderTreeView.Invoke(new MethodInvoker(apRsLdOSqL_End));
+            folderTreeView.Invoke(new MethodInvoker(EndFolderTreeUpdate));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -468,7 +468,7 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void TYX2gYOMis(object sender, TreeViewEventArgs e)
+        private void FolderTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
@@ -494,7 +494,7 @@ namespace OSTContactConverter
                 if (this.currentFolder.MessageHeaderList == null)
                 {
                     BackgroundWorker backgroundWorker = new BackgroundWorker();
-                    backgroundWorker.DoWork += new DoWorkEventHandler(this.td72qe4MhF);
+                    backgroundWorker.DoWork += new DoWorkEventHandler(this.ReadFolderItems_DoWork);
                     backgroundWorker.RunWorkerAsync();
                 }
                 else
@@ -511,16 +511,16 @@ namespace OSTContactConverter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void td72qe4MhF(object sender, DoWorkEventArgs e)
+        private void ReadFolderItems_DoWork(object sender, DoWorkEventArgs e)
         {
             if (this.folderTreeView.InvokeRequired)
-                this.folderTreeView.Invoke(new MethodInvoker(this.apRsLdOSqL_disable));
+                this.folderTreeView.Invoke(new MethodInvoker(this.DisableFolderTree));
             else
                 this.folderTreeView.Enabled = false;
             this.processMessage(this.currentFolder);
             if (this.folderTreeView.InvokeRequired)
             {
-                this.folderTreeView.Invoke(new MethodInvoker(this.apRsLdOSqL_enable));
+                this.folderTreeView.Invoke(new MethodInvoker(this.EnableFolderTreeAndResetStatus));
                 return;
             }
             this.folderTreeView.Enabled = true;

@@ -48,41 +48,41 @@ namespace OSTContactConverter
         }
 
         #region BeginUpdate and EndUpdate
-        private void apRsLdOSqL_Begin()
+        private void BeginFolderTreeUpdate()
         {
             this.folderTreeView.BeginUpdate();
         }
 
-        private void apRsLdOSqL_End()
+        private void EndFolderTreeUpdate()
         {
             this.folderTreeView.EndUpdate();
         }
 
-        private void apRsLdOSqL_disable()
+        private void DisableFolderTree()
         {
             folderTreeView.Enabled = false;
         }
 
-        private void apRsLdOSqL_enable()
+        private void EnableFolderTreeAndResetStatus()
         {
             folderTreeView.Enabled = true;
             progressBar.Value = 0;
             statusLabel.Text = "";
         }
 
-        private void apRsLdOSqL_collapseAll()
+        private void ExpandFolderTree()
         {
-            M6W2BNUuU4("");
+            ShowInfo("");
             progressBar.Value = 0;
             folderTreeView.ExpandAll();
             statusLabel.Text = "";
 
         }
-        private void apRsLdOSqL_enableContextMenuStrip()
+        private void EnableFolderTree()
         {
             folderTreeView.Enabled = true;
         }
-        private void apRsLdOSqL_clear()
+        private void ClearFolderTree()
         {
             folderTreeView.Nodes.Clear();
         }
@@ -116,11 +116,11 @@ namespace OSTContactConverter
                 string strExportFilename = openFileDialog.SafeFileName;
                 strExportFilename = strExportFilename.ToLower();
                 strExportFilename = strExportFilename.Replace(".ost", "");
-                f2hG3FNjV3 = strExportFilename;
+                destinationStoreName = strExportFilename;
 
                 // Clear tree view and message list
-                folderTreeView.Invoke((MethodInvoker)(() => apRsLdOSqL_clear()));
-                folderTreeView.Invoke((MethodInvoker)(() => apRsLdOSqL_enableContextMenuStrip()));
+                folderTreeView.Invoke((MethodInvoker)(() => ClearFolderTree()));
+                folderTreeView.Invoke((MethodInvoker)(() => EnableFolderTree()));
                 itemListView.Invoke((MethodInvoker)(() => ClearMessageList()));
 
                 try
@@ -161,7 +161,7 @@ namespace OSTContactConverter
             exportOptions.SourceOSTPath = sourceFile;
             exportOptions.FolderList = folderList;
             exportOptions.ListTreeNode = treeNodes;
-            exportOptions.DestinationStoreName = f2hG3FNjV3;
+            exportOptions.DestinationStoreName = destinationStoreName;
             exportOptions.StartPosition = FormStartPosition.CenterScreen;
             exportOptions.FormClosed += delegate { };
             exportOptions.ShowDialog();
@@ -204,11 +204,11 @@ namespace OSTContactConverter
         }
         private void InfoMenuItem_Click(object sender, EventArgs e)
         {
-            M6W2BNUuU4("");
+            ShowInfo("");
         }
         private void ContextMenuItem_Click(object sender, System.EventArgs e)
         {
-            M6W2BNUuU4("");
+            ShowInfo("");
         }
 
         private void EmptyMenuItem_Click(object sender, System.EventArgs e)

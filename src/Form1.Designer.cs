@@ -127,8 +127,8 @@ namespace OSTContactConverter
             folderTreeView.ShowNodeToolTips = true;
             folderTreeView.Size = new System.Drawing.Size(264, 450);
             folderTreeView.TabIndex = 0;
-            folderTreeView.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(bHc2QdxBLq);
-            folderTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(TYX2gYOMis);
+            folderTreeView.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(FolderTreeView_AfterCheck);
+            folderTreeView.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(FolderTreeView_AfterSelect);
             rightSplitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
             rightSplitContainer.Location = new System.Drawing.Point(0, 0);
             rightSplitContainer.Name = StringStore.Text.Get(7482);
@@ -171,7 +171,7 @@ namespace OSTContactConverter
             itemListView.UseSubItemCheckBoxes = true;
             itemListView.View = System.Windows.Forms.View.Details;
             itemListView.VirtualMode = true;
-            itemListView.SelectedIndexChanged += new System.EventHandler(Form1_load);
+            itemListView.SelectedIndexChanged += new System.EventHandler(ItemListView_SelectedIndexChanged);
             checkColumn.AspectName = "";
             checkColumn.ButtonMaxWidth = 222;
             checkColumn.Groupable = false;
@@ -245,7 +245,7 @@ namespace OSTContactConverter
             sideListView.TabIndex = 18;
             sideListView.UseCompatibleStateImageBehavior = false;
             sideListView.View = System.Windows.Forms.View.Tile;
-            sideListView.SelectedIndexChanged += new System.EventHandler(tHv28cuOtR);
+            sideListView.SelectedIndexChanged += new System.EventHandler(SideListView_SelectedIndexChanged);
             statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { progressBar, statusLabel, infoStatusLabel });
             statusStrip.Location = new System.Drawing.Point(0, 671);
             statusStrip.Name = StringStore.Text.Get(7794);
@@ -506,7 +506,7 @@ namespace OSTContactConverter
             this.Name = StringStore.Text.Get(10480);
             this.Text = StringStore.Text.Get(10494);
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            base.Load += new System.EventHandler(mpb2hgufJb);
+            base.Load += new System.EventHandler(Form1_Load);
             mainSplitContainer.Panel1.ResumeLayout(false);
             mainSplitContainer.Panel2.ResumeLayout(false);
             mainSplitContainer.ResumeLayout(false);

@@ -249,7 +249,7 @@ namespace OSTContactConverter
 
         private void openToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
-            tHv28cuOtR(null, null);
+            SideListView_SelectedIndexChanged(null, null);
         }
 
         private void treeView1_AfterSelect(object sender, EventArgs e)

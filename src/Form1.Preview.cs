@@ -18,7 +18,7 @@ namespace OSTContactConverter
     public partial class Form1 : Form
     {
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Form1_load(object sender, EventArgs e)
+		private void ItemListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			object selectedObject = this.itemListView.SelectedObject;
 			string s = "";

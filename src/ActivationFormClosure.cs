@@ -2,11 +2,11 @@ using System.Windows.Forms;
 
 namespace OSTContactConverter
 {
-    public class u
+    public class ActivationFormClosure
     {
         public ActivationForm actFrm;
 
-        public void cg(object sender, FormClosedEventArgs e)
+        public void OnFormClosed(object sender, FormClosedEventArgs e)
         {
             actFrm = null;
         }

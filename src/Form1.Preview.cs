@@ -46,9 +46,9 @@ namespace OSTContactConverter
 						bool flag4 = message == null;
 						if (!flag4)
 						{
-							string text = "";
-							string text2 = "";
-							string text3 = "";
+							string toList = "";
+							string ccList = "";
+							string bccList = "";
 							try
 							{
 								using (IEnumerator<Aspose.Email.Outlook.MapiRecipient> enumerator = message.Recipients.GetEnumerator())
@@ -59,17 +59,17 @@ namespace OSTContactConverter
 										bool flag5 = mapiRecipient.RecipientType == Aspose.Email.Outlook.MapiRecipientType.MAPI_TO;
 										if (flag5)
 										{
-											text = text + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
+											toList = toList + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
 										}
 										bool flag6 = mapiRecipient.RecipientType == Aspose.Email.Outlook.MapiRecipientType.MAPI_CC;
 										if (flag6)
 										{
-											text2 = text2 + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
+											ccList = ccList + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
 										}
 										bool flag7 = mapiRecipient.RecipientType == Aspose.Email.Outlook.MapiRecipientType.MAPI_BCC;
 										if (flag7)
 										{
-											text3 = text3 + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
+											bccList = bccList + mapiRecipient.DisplayName + "<" + mapiRecipient.EmailAddress + ">; ";
 										}
 									}
 								}
@@ -80,8 +80,8 @@ namespace OSTContactConverter
 							this.headerValueLabel1.Text = entry.From;
 							this.headerValueLabel2.Text = entry.Subject;
 							this.headerValueLabel5.Text = entry.Date;
-							this.headerValueLabel3.Text = text;
-							this.headerValueLabel4.Text = text2;
+							this.headerValueLabel3.Text = toList;
+							this.headerValueLabel4.Text = ccList;
 							this.sideListView.Items.Clear();
 							bool flag8 = message.Attachments.Count > 0;
 							if (flag8)
@@ -90,347 +90,347 @@ namespace OSTContactConverter
 								{
 									try
 									{
-										string text4 = Path.GetTempPath() + Path.GetFileName(mapiAttachment.FileName);
-										WriteBytesToFile(text4, mapiAttachment.BinaryData);
-										this.sideListView.Items.Add(mapiAttachment.FileName, this.iconListManager.AddFileIcon(text4));
+										string attachmentPath = Path.GetTempPath() + Path.GetFileName(mapiAttachment.FileName);
+										WriteBytesToFile(attachmentPath, mapiAttachment.BinaryData);
+										this.sideListView.Items.Add(mapiAttachment.FileName, this.iconListManager.AddFileIcon(attachmentPath));
 									}
 									catch
 									{
 									}
 								}
 							}
-							string text5 = Path.GetTempPath();
+							string bodyPath = Path.GetTempPath();
 							bool flag10 = message.BodyType == Aspose.Email.Outlook.BodyContentType.Html;
 							if (flag10)
 							{
-								text5 += "test1.htm";
-								File.WriteAllText(text5, message.BodyHtml);
+								bodyPath += "test1.htm";
+								File.WriteAllText(bodyPath, message.BodyHtml);
 							}
 							else
 							{
 								bool flag11 = message.BodyType == Aspose.Email.Outlook.BodyContentType.PlainText;
 								if (flag11)
 								{
-									text5 += "test1.txt";
-									File.WriteAllText(text5, message.Body);
+									bodyPath += "test1.txt";
+									File.WriteAllText(bodyPath, message.Body);
 								}
 								else
 								{
-									text5 += "test1.htm";
-									File.WriteAllText(text5, this.ConvertRtfToHtml(message.BodyRtf));
+									bodyPath += "test1.htm";
+									File.WriteAllText(bodyPath, this.ConvertRtfToHtml(message.BodyRtf));
 								}
 							}
 							bool flag12 = message.MessageClass.ToLower().Contains("ipm.contact");
 							if (flag12)
 							{
-								string text6 = "";
+								string contactXml = "";
 								MapiContact mapiContact = new MapiContact();
 								mapiContact = (Aspose.Email.Outlook.MapiContact)message.ToMapiMessageItem();
 								string displayName = mapiContact.NameInfo.DisplayName;
 								bool flag13 = !string.IsNullOrEmpty(displayName);
 								if (flag13)
 								{
-									text6 = text6 + "<NameInfo_DisplayName>" + SecurityElement.Escape(displayName) + "</NameInfo_DisplayName>";
+									contactXml = contactXml + "<NameInfo_DisplayName>" + SecurityElement.Escape(displayName) + "</NameInfo_DisplayName>";
 								}
 								bool flag14 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.CompanyName);
 								if (flag14)
 								{
-									text6 = text6 + "<ProfessionalInfo_Company>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.CompanyName) + "</ProfessionalInfo_Company>";
+									contactXml = contactXml + "<ProfessionalInfo_Company>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.CompanyName) + "</ProfessionalInfo_Company>";
 								}
 								bool flag15 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.DepartmentName);
 								if (flag15)
 								{
-									text6 = text6 + "<ProfessionalInfo_Department>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.DepartmentName) + "</ProfessionalInfo_Department>";
+									contactXml = contactXml + "<ProfessionalInfo_Department>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.DepartmentName) + "</ProfessionalInfo_Department>";
 								}
 								bool flag16 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.ManagerName);
 								if (flag16)
 								{
-									text6 = text6 + "<ProfessionalInfo_Manager>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.ManagerName) + "</ProfessionalInfo_Manager>";
+									contactXml = contactXml + "<ProfessionalInfo_Manager>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.ManagerName) + "</ProfessionalInfo_Manager>";
 								}
 								bool flag17 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.OfficeLocation);
 								if (flag17)
 								{
-									text6 = text6 + "<ProfessionalInfo_Office>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.OfficeLocation) + "</ProfessionalInfo_Office>";
+									contactXml = contactXml + "<ProfessionalInfo_Office>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.OfficeLocation) + "</ProfessionalInfo_Office>";
 								}
 								bool flag18 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Profession);
 								if (flag18)
 								{
-									text6 = text6 + "<ProfessionalInfo_Profession>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Profession) + "</ProfessionalInfo_Profession>";
+									contactXml = contactXml + "<ProfessionalInfo_Profession>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Profession) + "</ProfessionalInfo_Profession>";
 								}
 								bool flag19 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Title);
 								if (flag19)
 								{
-									text6 = text6 + "<ProfessionalInfo_Title>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Title) + "</ProfessionalInfo_Title>";
+									contactXml = contactXml + "<ProfessionalInfo_Title>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Title) + "</ProfessionalInfo_Title>";
 								}
 								bool flag20 = !string.IsNullOrEmpty(mapiContact.ProfessionalInfo.Assistant);
 								if (flag20)
 								{
-									text6 = text6 + "<ProfessionalInfo_Assistant>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Assistant) + "</ProfessionalInfo_Assistant>";
+									contactXml = contactXml + "<ProfessionalInfo_Assistant>" + SecurityElement.Escape(mapiContact.ProfessionalInfo.Assistant) + "</ProfessionalInfo_Assistant>";
 								}
 								bool flag21 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.PersonalHomePage);
 								if (flag21)
 								{
-									text6 = text6 + "<PersonalInfo_PersonalHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.PersonalHomePage) + "</PersonalInfo_PersonalHomePage>";
+									contactXml = contactXml + "<PersonalInfo_PersonalHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.PersonalHomePage) + "</PersonalInfo_PersonalHomePage>";
 								}
 								bool flag22 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.BusinessHomePage);
 								if (flag22)
 								{
-									text6 = text6 + "<PersonalInfo_BusinessHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.BusinessHomePage) + "</PersonalInfo_BusinessHomePage>";
+									contactXml = contactXml + "<PersonalInfo_BusinessHomePage>" + SecurityElement.Escape(mapiContact.PersonalInfo.BusinessHomePage) + "</PersonalInfo_BusinessHomePage>";
 								}
 								bool flag23 = !string.IsNullOrEmpty(mapiContact.PersonalInfo.SpouseName);
 								if (flag23)
 								{
-									text6 = text6 + "<PersonalInfo_Spouse>" + SecurityElement.Escape(mapiContact.PersonalInfo.SpouseName) + "</PersonalInfo_Spouse>";
+									contactXml = contactXml + "<PersonalInfo_Spouse>" + SecurityElement.Escape(mapiContact.PersonalInfo.SpouseName) + "</PersonalInfo_Spouse>";
 								}
 								bool flag24 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Address);
 								if (flag24)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Address) + "</PhysicalAddress_Home_Address>";
+									contactXml = contactXml + "<PhysicalAddress_Home_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Address) + "</PhysicalAddress_Home_Address>";
 								}
 								bool flag25 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.City);
 								if (flag25)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.City) + "</PhysicalAddress_Home_City>";
+									contactXml = contactXml + "<PhysicalAddress_Home_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.City) + "</PhysicalAddress_Home_City>";
 								}
 								bool flag26 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Country);
 								if (flag26)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Country) + "</PhysicalAddress_Home_Country>";
+									contactXml = contactXml + "<PhysicalAddress_Home_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Country) + "</PhysicalAddress_Home_Country>";
 								}
 								bool flag27 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.CountryCode);
 								if (flag27)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.CountryCode) + "</PhysicalAddress_Home_CountryCode>";
+									contactXml = contactXml + "<PhysicalAddress_Home_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.CountryCode) + "</PhysicalAddress_Home_CountryCode>";
 								}
 								bool flag28 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.PostalCode);
 								if (flag28)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostalCode) + "</PhysicalAddress_Home_PostalCode>";
+									contactXml = contactXml + "<PhysicalAddress_Home_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostalCode) + "</PhysicalAddress_Home_PostalCode>";
 								}
 								bool flag29 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox);
 								if (flag29)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox) + "</PhysicalAddress_Home_PostOfficeBox>";
+									contactXml = contactXml + "<PhysicalAddress_Home_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.PostOfficeBox) + "</PhysicalAddress_Home_PostOfficeBox>";
 								}
 								bool flag30 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince);
 								if (flag30)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince) + "</PhysicalAddress_Home_State>";
+									contactXml = contactXml + "<PhysicalAddress_Home_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince) + "</PhysicalAddress_Home_State>";
 								}
 								bool flag31 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.HomeAddress.Street);
 								if (flag31)
 								{
-									text6 = text6 + "<PhysicalAddress_Home_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Street) + "</PhysicalAddress_Home_Street>";
+									contactXml = contactXml + "<PhysicalAddress_Home_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.HomeAddress.Street) + "</PhysicalAddress_Home_Street>";
 								}
 								bool flag32 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Address);
 								if (flag32)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Address) + "</PhysicalAddress_Work_Address>";
+									contactXml = contactXml + "<PhysicalAddress_Work_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Address) + "</PhysicalAddress_Work_Address>";
 								}
 								bool flag33 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.City);
 								if (flag33)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.City) + "</PhysicalAddress_Work_City>";
+									contactXml = contactXml + "<PhysicalAddress_Work_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.City) + "</PhysicalAddress_Work_City>";
 								}
 								bool flag34 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Country);
 								if (flag34)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Country) + "</PhysicalAddress_Work_Country>";
+									contactXml = contactXml + "<PhysicalAddress_Work_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Country) + "</PhysicalAddress_Work_Country>";
 								}
 								bool flag35 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.CountryCode);
 								if (flag35)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.CountryCode) + "</PhysicalAddress_Work_CountryCode>";
+									contactXml = contactXml + "<PhysicalAddress_Work_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.CountryCode) + "</PhysicalAddress_Work_CountryCode>";
 								}
 								bool flag36 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.PostalCode);
 								if (flag36)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostalCode) + "</PhysicalAddress_Work_PostalCode>";
+									contactXml = contactXml + "<PhysicalAddress_Work_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostalCode) + "</PhysicalAddress_Work_PostalCode>";
 								}
 								bool flag37 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox);
 								if (flag37)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox) + "</PhysicalAddress_Work_PostOfficeBox>";
+									contactXml = contactXml + "<PhysicalAddress_Work_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.PostOfficeBox) + "</PhysicalAddress_Work_PostOfficeBox>";
 								}
 								bool flag38 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince);
 								if (flag38)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince) + "</PhysicalAddress_Work_State>";
+									contactXml = contactXml + "<PhysicalAddress_Work_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince) + "</PhysicalAddress_Work_State>";
 								}
 								bool flag39 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.WorkAddress.Street);
 								if (flag39)
 								{
-									text6 = text6 + "<PhysicalAddress_Work_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Street) + "</PhysicalAddress_Work_Street>";
+									contactXml = contactXml + "<PhysicalAddress_Work_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.WorkAddress.Street) + "</PhysicalAddress_Work_Street>";
 								}
 								bool flag40 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Address);
 								if (flag40)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Address) + "</PhysicalAddress_Other_Address>";
+									contactXml = contactXml + "<PhysicalAddress_Other_Address>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Address) + "</PhysicalAddress_Other_Address>";
 								}
 								bool flag41 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.City);
 								if (flag41)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.City) + "</PhysicalAddress_Other_City>";
+									contactXml = contactXml + "<PhysicalAddress_Other_City>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.City) + "</PhysicalAddress_Other_City>";
 								}
 								bool flag42 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Country);
 								if (flag42)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Country) + "</PhysicalAddress_Other_Country>";
+									contactXml = contactXml + "<PhysicalAddress_Other_Country>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Country) + "</PhysicalAddress_Other_Country>";
 								}
 								bool flag43 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.CountryCode);
 								if (flag43)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.CountryCode) + "</PhysicalAddress_Other_CountryCode>";
+									contactXml = contactXml + "<PhysicalAddress_Other_CountryCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.CountryCode) + "</PhysicalAddress_Other_CountryCode>";
 								}
 								bool flag44 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.PostalCode);
 								if (flag44)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostalCode) + "</PhysicalAddress_Other_PostalCode>";
+									contactXml = contactXml + "<PhysicalAddress_Other_PostalCode>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostalCode) + "</PhysicalAddress_Other_PostalCode>";
 								}
 								bool flag45 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox);
 								if (flag45)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox) + "</PhysicalAddress_Other_PostOfficeBox>";
+									contactXml = contactXml + "<PhysicalAddress_Other_PostOfficeBox>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.PostOfficeBox) + "</PhysicalAddress_Other_PostOfficeBox>";
 								}
 								bool flag46 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince);
 								if (flag46)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince) + "</PhysicalAddress_Other_State>";
+									contactXml = contactXml + "<PhysicalAddress_Other_State>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.StateOrProvince) + "</PhysicalAddress_Other_State>";
 								}
 								bool flag47 = !string.IsNullOrEmpty(mapiContact.PhysicalAddresses.OtherAddress.Street);
 								if (flag47)
 								{
-									text6 = text6 + "<PhysicalAddress_Other_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Street) + "</PhysicalAddress_Other_Street>";
+									contactXml = contactXml + "<PhysicalAddress_Other_Street>" + SecurityElement.Escape(mapiContact.PhysicalAddresses.OtherAddress.Street) + "</PhysicalAddress_Other_Street>";
 								}
 								bool flag48 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email1.DisplayName);
 								if (flag48)
 								{
-									text6 = text6 + "<Email1_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.DisplayName) + "</Email1_DisplayName>";
+									contactXml = contactXml + "<Email1_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.DisplayName) + "</Email1_DisplayName>";
 								}
 								bool flag49 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email1.EmailAddress);
 								if (flag49)
 								{
-									text6 = text6 + "<Email1_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.EmailAddress) + "</Email1_Address>";
+									contactXml = contactXml + "<Email1_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email1.EmailAddress) + "</Email1_Address>";
 								}
 								bool flag50 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email2.DisplayName);
 								if (flag50)
 								{
-									text6 = text6 + "<Email2_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.DisplayName) + "</Email2_DisplayName>";
+									contactXml = contactXml + "<Email2_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.DisplayName) + "</Email2_DisplayName>";
 								}
 								bool flag51 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email2.EmailAddress);
 								if (flag51)
 								{
-									text6 = text6 + "<Email2_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.EmailAddress) + "</Email2_Address>";
+									contactXml = contactXml + "<Email2_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email2.EmailAddress) + "</Email2_Address>";
 								}
 								bool flag52 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email3.DisplayName);
 								if (flag52)
 								{
-									text6 = text6 + "<Email3_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.DisplayName) + "</Email3_DisplayName>";
+									contactXml = contactXml + "<Email3_DisplayName>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.DisplayName) + "</Email3_DisplayName>";
 								}
 								bool flag53 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.Email3.EmailAddress);
 								if (flag53)
 								{
-									text6 = text6 + "<Email3_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.EmailAddress) + "</Email3_Address>";
+									contactXml = contactXml + "<Email3_Address>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.Email3.EmailAddress) + "</Email3_Address>";
 								}
 								bool flag54 = !string.IsNullOrEmpty(mapiContact.Telephones.AssistantTelephoneNumber);
 								if (flag54)
 								{
-									text6 = text6 + "<Telephone_Assistant>" + SecurityElement.Escape(mapiContact.Telephones.AssistantTelephoneNumber) + "</Telephone_Assistant>";
+									contactXml = contactXml + "<Telephone_Assistant>" + SecurityElement.Escape(mapiContact.Telephones.AssistantTelephoneNumber) + "</Telephone_Assistant>";
 								}
 								bool flag55 = !string.IsNullOrEmpty(mapiContact.Telephones.Business2TelephoneNumber);
 								if (flag55)
 								{
-									text6 = text6 + "<Telephone_Business2>" + SecurityElement.Escape(mapiContact.Telephones.Business2TelephoneNumber) + "</Telephone_Business2>";
+									contactXml = contactXml + "<Telephone_Business2>" + SecurityElement.Escape(mapiContact.Telephones.Business2TelephoneNumber) + "</Telephone_Business2>";
 								}
 								bool flag56 = !string.IsNullOrEmpty(mapiContact.Telephones.BusinessTelephoneNumber);
 								if (flag56)
 								{
-									text6 = text6 + "<Telephone_Business>" + SecurityElement.Escape(mapiContact.Telephones.BusinessTelephoneNumber) + "</Telephone_Business>";
+									contactXml = contactXml + "<Telephone_Business>" + SecurityElement.Escape(mapiContact.Telephones.BusinessTelephoneNumber) + "</Telephone_Business>";
 								}
 								bool flag57 = !string.IsNullOrEmpty(mapiContact.Telephones.CallbackTelephoneNumber);
 								if (flag57)
 								{
-									text6 = text6 + "<Telephone_Callback>" + SecurityElement.Escape(mapiContact.Telephones.CallbackTelephoneNumber) + "</Telephone_Callback>";
+									contactXml = contactXml + "<Telephone_Callback>" + SecurityElement.Escape(mapiContact.Telephones.CallbackTelephoneNumber) + "</Telephone_Callback>";
 								}
 								bool flag58 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.HomeFax.FaxNumber);
 								if (flag58)
 								{
-									text6 = text6 + "<Telephone_HomeFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.HomeFax.FaxNumber) + "</Telephone_HomeFax>";
+									contactXml = contactXml + "<Telephone_HomeFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.HomeFax.FaxNumber) + "</Telephone_HomeFax>";
 								}
 								bool flag59 = !string.IsNullOrEmpty(mapiContact.ElectronicAddresses.BusinessFax.FaxNumber);
 								if (flag59)
 								{
-									text6 = text6 + "<Telephone_BusinessFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.BusinessFax.FaxNumber) + "</Telephone_BusinessFax>";
+									contactXml = contactXml + "<Telephone_BusinessFax>" + SecurityElement.Escape(mapiContact.ElectronicAddresses.BusinessFax.FaxNumber) + "</Telephone_BusinessFax>";
 								}
 								bool flag60 = !string.IsNullOrEmpty(mapiContact.Telephones.CarTelephoneNumber);
 								if (flag60)
 								{
-									text6 = text6 + "<Telephone_Car>" + SecurityElement.Escape(mapiContact.Telephones.CarTelephoneNumber) + "</Telephone_Car>";
+									contactXml = contactXml + "<Telephone_Car>" + SecurityElement.Escape(mapiContact.Telephones.CarTelephoneNumber) + "</Telephone_Car>";
 								}
 								bool flag61 = !string.IsNullOrEmpty(mapiContact.Telephones.CompanyMainTelephoneNumber);
 								if (flag61)
 								{
-									text6 = text6 + "<Telephone_CompanyMain>" + SecurityElement.Escape(mapiContact.Telephones.CompanyMainTelephoneNumber) + "</Telephone_CompanyMain>";
+									contactXml = contactXml + "<Telephone_CompanyMain>" + SecurityElement.Escape(mapiContact.Telephones.CompanyMainTelephoneNumber) + "</Telephone_CompanyMain>";
 								}
 								bool flag62 = !string.IsNullOrEmpty(mapiContact.Telephones.Home2TelephoneNumber);
 								if (flag62)
 								{
-									text6 = text6 + "<Telephone_Home2>" + SecurityElement.Escape(mapiContact.Telephones.Home2TelephoneNumber) + "</Telephone_Home2>";
+									contactXml = contactXml + "<Telephone_Home2>" + SecurityElement.Escape(mapiContact.Telephones.Home2TelephoneNumber) + "</Telephone_Home2>";
 								}
 								bool flag63 = !string.IsNullOrEmpty(mapiContact.Telephones.HomeTelephoneNumber);
 								if (flag63)
 								{
-									text6 = text6 + "<Telephone_Home>" + SecurityElement.Escape(mapiContact.Telephones.HomeTelephoneNumber) + "</Telephone_Home>";
+									contactXml = contactXml + "<Telephone_Home>" + SecurityElement.Escape(mapiContact.Telephones.HomeTelephoneNumber) + "</Telephone_Home>";
 								}
 								bool flag64 = !string.IsNullOrEmpty(mapiContact.Telephones.IsdnNumber);
 								if (flag64)
 								{
-									text6 = text6 + "<Telephone_Isdn>" + SecurityElement.Escape(mapiContact.Telephones.IsdnNumber) + "</Telephone_Isdn>";
+									contactXml = contactXml + "<Telephone_Isdn>" + SecurityElement.Escape(mapiContact.Telephones.IsdnNumber) + "</Telephone_Isdn>";
 								}
 								bool flag65 = !string.IsNullOrEmpty(mapiContact.Telephones.MobileTelephoneNumber);
 								if (flag65)
 								{
-									text6 = text6 + "<Telephone_Mobile>" + SecurityElement.Escape(mapiContact.Telephones.MobileTelephoneNumber) + "</Telephone_Mobile>";
+									contactXml = contactXml + "<Telephone_Mobile>" + SecurityElement.Escape(mapiContact.Telephones.MobileTelephoneNumber) + "</Telephone_Mobile>";
 								}
 								bool flag66 = !string.IsNullOrEmpty(mapiContact.Telephones.OtherTelephoneNumber);
 								if (flag66)
 								{
-									text6 = text6 + "<Telephone_Other>" + SecurityElement.Escape(mapiContact.Telephones.OtherTelephoneNumber) + "</Telephone_Other>";
+									contactXml = contactXml + "<Telephone_Other>" + SecurityElement.Escape(mapiContact.Telephones.OtherTelephoneNumber) + "</Telephone_Other>";
 								}
 								bool flag67 = !string.IsNullOrEmpty(mapiContact.Telephones.PagerTelephoneNumber);
 								if (flag67)
 								{
-									text6 = text6 + "<Telephone_Pager>" + SecurityElement.Escape(mapiContact.Telephones.PagerTelephoneNumber) + "</Telephone_Pager>";
+									contactXml = contactXml + "<Telephone_Pager>" + SecurityElement.Escape(mapiContact.Telephones.PagerTelephoneNumber) + "</Telephone_Pager>";
 								}
 								bool flag68 = !string.IsNullOrEmpty(mapiContact.Telephones.PrimaryTelephoneNumber);
 								if (flag68)
 								{
-									text6 = text6 + "<Telephone_Primary>" + SecurityElement.Escape(mapiContact.Telephones.PrimaryTelephoneNumber) + "</Telephone_Primary>";
+									contactXml = contactXml + "<Telephone_Primary>" + SecurityElement.Escape(mapiContact.Telephones.PrimaryTelephoneNumber) + "</Telephone_Primary>";
 								}
 								bool flag69 = !string.IsNullOrEmpty(mapiContact.Telephones.RadioTelephoneNumber);
 								if (flag69)
 								{
-									text6 = text6 + "<Telephone_Radio>" + SecurityElement.Escape(mapiContact.Telephones.RadioTelephoneNumber) + "</Telephone_Radio>";
+									contactXml = contactXml + "<Telephone_Radio>" + SecurityElement.Escape(mapiContact.Telephones.RadioTelephoneNumber) + "</Telephone_Radio>";
 								}
 								bool flag70 = !string.IsNullOrEmpty(mapiContact.Telephones.TelexNumber);
 								if (flag70)
 								{
-									text6 = text6 + "<Telephone_Telex>" + SecurityElement.Escape(mapiContact.Telephones.TelexNumber) + "</Telephone_Telex>";
+									contactXml = contactXml + "<Telephone_Telex>" + SecurityElement.Escape(mapiContact.Telephones.TelexNumber) + "</Telephone_Telex>";
 								}
 								bool flag71 = !string.IsNullOrEmpty(mapiContact.Telephones.TtyTddPhoneNumber);
 								if (flag71)
 								{
-									text6 = text6 + "<Telephone_TTYTDD>" + SecurityElement.Escape(mapiContact.Telephones.TtyTddPhoneNumber) + "</Telephone_TTYTDD>";
+									contactXml = contactXml + "<Telephone_TTYTDD>" + SecurityElement.Escape(mapiContact.Telephones.TtyTddPhoneNumber) + "</Telephone_TTYTDD>";
 								}
 								bool flag72 = !string.IsNullOrEmpty(mapiContact.NameInfo.Initials);
 								if (flag72)
 								{
-									text6 = text6 + "<NameInfo_Initials>" + SecurityElement.Escape(mapiContact.NameInfo.Initials) + "</NameInfo_Initials>";
+									contactXml = contactXml + "<NameInfo_Initials>" + SecurityElement.Escape(mapiContact.NameInfo.Initials) + "</NameInfo_Initials>";
 								}
 								bool flag73 = !string.IsNullOrEmpty(mapiContact.NameInfo.Nickname);
 								if (flag73)
 								{
-									text6 = text6 + "<NameInfo_Nickname>" + SecurityElement.Escape(mapiContact.NameInfo.Nickname) + "</NameInfo_Nickname>";
+									contactXml = contactXml + "<NameInfo_Nickname>" + SecurityElement.Escape(mapiContact.NameInfo.Nickname) + "</NameInfo_Nickname>";
 								}
 								string path = this.tempFolder + "tempdata.xml";
 								bool flag74 = File.Exists(path);
@@ -440,7 +440,7 @@ namespace OSTContactConverter
 								}
 								using (StreamWriter streamWriter = new StreamWriter(path, false, Encoding.UTF8))
 								{
-									streamWriter.Write(text6);
+									streamWriter.Write(contactXml);
 									streamWriter.Close();
 								}
 								string text7 = "";
@@ -456,7 +456,7 @@ namespace OSTContactConverter
 								{
 									text8,
 									"<File2 Path=\"",
-									text5,
+									bodyPath,
 									"\" />"
 								});
 								text8 += "</Document>";
@@ -547,7 +547,7 @@ namespace OSTContactConverter
 									{
 										text13,
 										"<File2 Path=\"",
-										text5,
+										bodyPath,
 										"\" />"
 									});
 									text13 += "</Document>";
@@ -628,7 +628,7 @@ namespace OSTContactConverter
 										{
 											text18,
 											"<File2 Path=\"",
-											text5,
+											bodyPath,
 											"\" />"
 										});
 										text18 += "</Document>";
@@ -657,10 +657,10 @@ namespace OSTContactConverter
 									}
 									else
 									{
-										bool flag95 = text5 != "" && File.Exists(text5);
+										bool flag95 = bodyPath != "" && File.Exists(bodyPath);
 										if (flag95)
 										{
-											this.previewBrowser.Url = new Uri(text5);
+											this.previewBrowser.Url = new Uri(bodyPath);
 										}
 									}
 								}

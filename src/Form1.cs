@@ -182,7 +182,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("task"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -195,24 +195,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
                     }
@@ -223,7 +223,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("default"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -236,24 +236,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
 
@@ -265,7 +265,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("note"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -278,24 +278,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
 
@@ -307,7 +307,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("appointment"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -320,24 +320,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
 
@@ -349,7 +349,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("contact"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -362,24 +362,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
 
@@ -391,7 +391,7 @@ namespace OSTContactConverter
                 foreach (var item in folderList)
                 {
                     string mevcut = "";
-                    TreeNode abc1 = null;
+                    TreeNode folderNode = null;
                     if (item.FullPath != null && item.folderInfo.ContainerClass.ToLower().Contains("stickynote"))
                     {
                         string[] parts = item.FullPath.Replace(folderTreeView.Nodes[0].Text, "").Split(howToSplit);
@@ -404,24 +404,24 @@ namespace OSTContactConverter
                                 TreeNode[] tr = folderTreeView.Nodes.Find(mevcut, true);
                                 if (tr.Length == 0)
                                 {
-                                    if (abc1 == null)
+                                    if (folderNode == null)
                                     {
-                                        abc1 = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderTreeView.Nodes[0].Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                     else
                                     {
-                                        abc1 = abc1.Nodes.Add(mevcut, part, imageIndex, imageIndex);
-                                        abc1.Checked = true;
-                                        treeNodes.Add(abc1);
+                                        folderNode = folderNode.Nodes.Add(mevcut, part, imageIndex, imageIndex);
+                                        folderNode.Checked = true;
+                                        treeNodes.Add(folderNode);
                                     }
                                 }
                                 else
                                 {
-                                    abc1 = tr[0];
+                                    folderNode = tr[0];
                                 }
-                                abc1.Expand();
+                                folderNode.Expand();
                             }
                         }
 
@@ -449,7 +449,7 @@ namespace OSTContactConverter
         }
         private int CountCheckedLeafNodes(TreeNodeCollection tn)
         {
-            int say = 0;
+            int count = 0;
             if (tn != null)
                 foreach (var item in tn)
                 {
@@ -458,15 +458,15 @@ namespace OSTContactConverter
                         TreeNode node = (TreeNode)item;
                         if (node.Nodes.Count == 0 && node.Checked)
                         {
-                            say++;
+                            count++;
                         }
                         else if (node.Nodes.Count > 0)
                         {
-                            say += CountCheckedLeafNodes(node.Nodes);
+                            count += CountCheckedLeafNodes(node.Nodes);
                         }
                     }
                 }
-            return say;
+            return count;
         }
         private string ConvertRtfToHtml(string rtf)
         {

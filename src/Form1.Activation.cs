@@ -27,7 +27,6 @@ namespace OSTContactConverter
         private string PFqGSjoIeF;
         private string AmiG18B5RC;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Form1()
         {
             this.sourceFile = "";
@@ -51,9 +50,8 @@ namespace OSTContactConverter
             this.InitializeComponent();
         }
 
-        #region sub Event Declare 00
+        #region Event handlers
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Form1_Load(object sender, EventArgs e)
         {
             this.ShowInfo("");
@@ -77,7 +75,6 @@ namespace OSTContactConverter
             this.SetColumnImageGetters();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SideListView_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
@@ -85,9 +82,8 @@ namespace OSTContactConverter
         #endregion
  
 
-        #region function Declare 00
+        #region Functions
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetColumnImageGetters()
         {
             this.imageColumn.ImageKey = "";
@@ -96,14 +92,12 @@ namespace OSTContactConverter
             this.statusColumn.ImageGetter = new ImageGetterDelegate(this.GetItemTypeImageKey);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ToggleSelectedItemsChecked()
         {
             foreach (OLVListItem item in this.itemListView.SelectedItems)
                 item.Checked = !item.Checked;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object GetAttachmentImageKey(object row)
         {
             if (row == null)
@@ -114,7 +108,6 @@ namespace OSTContactConverter
             return -1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private object GetItemTypeImageKey(object row)
         {
             if (row == null)
@@ -175,7 +168,6 @@ namespace OSTContactConverter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowActivationForm()
         {
             ActivationFormClosure closure = new ActivationFormClosure();
@@ -374,12 +366,10 @@ namespace OSTContactConverter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowInfo(string value)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddPathToTree(TreeView tree, string path, char pathSeparator)
         {
             TreeNode node = null;
@@ -440,7 +430,6 @@ namespace OSTContactConverter
             node = null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FolderTreeView_AfterCheck(object sender, TreeViewEventArgs e)
         {
             folderTreeView.Invoke(new MethodInvoker(BeginFolderTreeUpdate));
@@ -452,7 +441,6 @@ namespace OSTContactConverter
             folderTreeView.Invoke(new MethodInvoker(EndFolderTreeUpdate));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CheckAllChildNodes(TreeNode node, bool status)
         {
             if (node.Nodes.Count == 0)
@@ -467,7 +455,6 @@ namespace OSTContactConverter
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void FolderTreeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
@@ -510,7 +497,6 @@ namespace OSTContactConverter
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadFolderItems_DoWork(object sender, DoWorkEventArgs e)
         {
             if (this.folderTreeView.InvokeRequired)

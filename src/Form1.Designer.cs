@@ -6,7 +6,6 @@ namespace OSTContactConverter
 
     public partial class Form1 : Form
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();

@@ -16,8 +16,7 @@ namespace OSTContactConverter
 		[DebuggerStepThrough]
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
 			}

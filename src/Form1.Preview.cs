@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Security;
 using System.Text;
 using System.Windows.Forms;
@@ -17,7 +16,6 @@ namespace OSTContactConverter
 {
     public partial class Form1 : Form
     {
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ItemListView_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			object selectedObject = this.itemListView.SelectedObject;

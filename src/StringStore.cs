@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace OSTContactConverter
 {
-    // The designer's strings, by the ids the obfuscator gave them.
+    // The designer's strings, by id.
     internal class StringStore
     {
         public static readonly StringStore Text = new StringStore();

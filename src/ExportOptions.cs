@@ -72,6 +72,7 @@ namespace OSTContactConverter
                             string[] names = rk.GetSubKeyNames();
                             for (int i = 0; i < names.Length; i++)
                             {
+                                System.Double.TryParse(names[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out ver);
                                 if (ver > maxver)
                                 {
                                     maxver = ver;
@@ -241,8 +242,8 @@ namespace OSTContactConverter
                                                             }
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    { MessageBox.Show(ex.Message); }
                                                 }
                                             }
                                         }
@@ -320,8 +321,8 @@ namespace OSTContactConverter
                                                             }
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    { MessageBox.Show(ex.Message); }
                                                 }
                                             }
 
@@ -406,8 +407,8 @@ namespace OSTContactConverter
                                                             }
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    { MessageBox.Show(ex.Message); }
                                                 }
                                             }
                                         }
@@ -580,8 +581,8 @@ namespace OSTContactConverter
                                                             }
                                                         }
                                                     }
-                                                    catch
-                                                    { }
+                                                    catch (Exception ex)
+                                                    { MessageBox.Show(ex.Message); }
                                                 }
                                             }
 
@@ -618,6 +619,7 @@ namespace OSTContactConverter
                 }
                 catch (Exception ex)
                 {
+                    cleanupdlls();
                     this.doConvert.Invoke(new MethodInvoker(delegate
                     {
                         doConvert.Enabled = true;
@@ -635,9 +637,11 @@ namespace OSTContactConverter
         {
             try
             {
-                FileStream fileStream = new FileStream(url, FileMode.Create, FileAccess.Write);
-                fileStream.Write(bytes, 0, bytes.Length);
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(url, FileMode.Create, FileAccess.Write))
+                {
+                    fileStream.Write(bytes, 0, bytes.Length);
+                    fileStream.Close();
+                }
                 return true;
             }
             catch (Exception exc)

@@ -143,6 +143,7 @@ namespace OSTContactConverter
                     MessageBox.Show(ex.Message);
                 }
             }
+            openFileDialog.Dispose();
         }
 
 
@@ -165,6 +166,7 @@ namespace OSTContactConverter
             exportOptions.StartPosition = FormStartPosition.CenterScreen;
             exportOptions.FormClosed += delegate { };
             exportOptions.ShowDialog();
+            exportOptions.Dispose();
 
         }
 
@@ -181,7 +183,10 @@ namespace OSTContactConverter
                 activationForm.lc = lc;
                 activationForm.StartPosition = FormStartPosition.CenterScreen;
                 activationForm.FormClosed += delegate { activationForm = null; this.Enabled = true; };
-                activationForm.ShowDialog();
+                using (activationForm)
+                {
+                    activationForm.ShowDialog();
+                }
             }
             xbd2G4FYgn();
         }
@@ -226,7 +231,10 @@ namespace OSTContactConverter
                 activationForm.lc = lc;
                 activationForm.StartPosition = FormStartPosition.CenterScreen;
                 activationForm.FormClosed += delegate { activationForm = null; this.Enabled = true; };
-                activationForm.ShowDialog();
+                using (activationForm)
+                {
+                    activationForm.ShowDialog();
+                }
             }
             xbd2G4FYgn();
         }
@@ -245,7 +253,10 @@ namespace OSTContactConverter
                 settingsForm.SoftwareAs = sCrGxaYFkB;
                 settingsForm.StartPosition = FormStartPosition.CenterScreen;
                 settingsForm.FormClosed += delegate { settingsForm = null; };
-                settingsForm.ShowDialog();
+                using (settingsForm)
+                {
+                    settingsForm.ShowDialog();
+                }
             }
             
         }

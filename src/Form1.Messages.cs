@@ -73,7 +73,7 @@ namespace OSTContactConverter
 
                                     if (!(message.SenderEmailAddress == string.Empty) && (message.SenderEmailAddress != null))
                                     {
-                                        tempheader.From += " - " + message.SenderEmailAddress + ">";
+                                        tempheader.From += " <" + message.SenderEmailAddress + ">";
                                     }
 
                                     tempheader.Subject = message.Subject;
@@ -114,8 +114,9 @@ namespace OSTContactConverter
                                         }
                                     }
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    MessageBox.Show(ex.Message);
 
                                 }
                             }
@@ -180,10 +181,10 @@ namespace OSTContactConverter
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&aring;", "å", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&Aring;", "Å", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&auml;", "ä", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                result = System.Text.RegularExpressions.Regex.Replace(result, "&quot;", "»", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, "&quot;", @"""", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&amp;", "&", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                result = System.Text.RegularExpressions.Regex.Replace(result, "&#38;", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                result = System.Text.RegularExpressions.Regex.Replace(result, "&delta;", "Δ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, "&#38;", "&", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, "&delta;", "δ");
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&Delta;", "Δ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&pi;", "π", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&PI;", "π", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -195,12 +196,12 @@ namespace OSTContactConverter
                 result = System.Text.RegularExpressions.Regex.Replace(result, @"&Omega;", @"Ω", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, @"&bull;", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = result.Replace(@"&quot;", @"""");
-                result = System.Text.RegularExpressions.Regex.Replace(result, "&ldquo;", "”", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, "&ldquo;", @"""", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&rdquo;", @"""", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                result = System.Text.RegularExpressions.Regex.Replace(result, @"&#916;", @""", """, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, @"&#916;", @"Δ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, @"&#918;", @"Y", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 result = System.Text.RegularExpressions.Regex.Replace(result, "&#8220;", @"""", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                result = System.Text.RegularExpressions.Regex.Replace(result, @"&#8221;", @"", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                result = System.Text.RegularExpressions.Regex.Replace(result, @"&#8221;", @"""", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 string rightarrow = "&#8592;";
                 string leftarrow = "&#8594;";
                 for (int i = 0; i < result.Length; i++)
@@ -226,6 +227,7 @@ namespace OSTContactConverter
 
             // Convert the input string to a byte array and compute the hash. 
             byte[] data = md5Hash.ComputeHash(Encoding.Default.GetBytes(input));
+            md5Hash.Dispose();
 
             // Create a new Stringbuilder to collect the bytes 
             // and create a string.

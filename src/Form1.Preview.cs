@@ -474,6 +474,7 @@ namespace OSTContactConverter
 								}
 								catch
 								{
+									throw;
 								}
 								bool flag76 = text7 != "" && File.Exists(text7);
 								if (flag76)
@@ -565,6 +566,7 @@ namespace OSTContactConverter
 									}
 									catch
 									{
+										throw;
 									}
 									bool flag86 = text12 != "" && File.Exists(text12);
 									if (flag86)
@@ -646,6 +648,7 @@ namespace OSTContactConverter
 										}
 										catch
 										{
+											throw;
 										}
 										bool flag94 = text17 != "" && File.Exists(text17);
 										if (flag94)
@@ -665,8 +668,9 @@ namespace OSTContactConverter
 							}
 						}
 					}
-					catch
+					catch (Exception ex)
 					{
+						MessageBox.Show(ex.Message);
 					}
 				}
 			}

@@ -22,6 +22,7 @@ namespace OSTContactConverter
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
             TreeNode rootNode = null;
+            bool loaded = true;
             if (System.IO.File.Exists(sourceFile))
             {
                 int imageIndex = 10;
@@ -78,8 +79,9 @@ namespace OSTContactConverter
 
 
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                MessageBox.Show(ex.Message);
 
 
                             }
@@ -87,8 +89,10 @@ namespace OSTContactConverter
                     }
 
                 }
-                catch
+                catch (Exception ex)
                 {
+                    loaded = false;
+                    MessageBox.Show(ex.Message);
                 }
             }
 
@@ -112,7 +116,10 @@ namespace OSTContactConverter
 
             }
 
-            MessageBox.Show("Completed", "Information");
+            if (loaded)
+            {
+                MessageBox.Show("Completed", "Information");
+            }
         }
         private void AddSubFolders(PersonalStorage mStorage, FolderInfo fi, TreeNode node)
         {
@@ -161,12 +168,12 @@ namespace OSTContactConverter
 
                         AddSubFolders(mStorage, item1, tempNode);
                     }
-                    catch
-                    { }
+                    catch (Exception ex)
+                    { MessageBox.Show(ex.Message); }
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); }
         }
         private void FilterFolderTree(string secimKlasoru)
         {
@@ -434,9 +441,11 @@ namespace OSTContactConverter
         {
             try
             {
-                System.IO.FileStream fileStream = new FileStream(path, FileMode.Create, System.IO.FileAccess.Write);
-                fileStream.Write(bytes, 0, bytes.Length);
-                fileStream.Close();
+                using (System.IO.FileStream fileStream = new FileStream(path, FileMode.Create, System.IO.FileAccess.Write))
+                {
+                    fileStream.Write(bytes, 0, bytes.Length);
+                    fileStream.Close();
+                }
                 return true;
             }
             catch (Exception exc)

@@ -40,13 +40,16 @@ namespace OSTContactConverter.Tests
         }
 
         [Fact]
-        public void OpenOfAFileThatIsNoStoreLeavesOnlyTheRoot()
+        public void OpenOfAFileThatIsNoStoreSaysSoAndLeavesOnlyTheRoot()
         {
             string path = Path.GetTempFileName();
             File.WriteAllText(path, "not a store");
             using (UiHost host = new UiHost())
             {
-                host.Open(path);
+                host.Click(() => host.Get<Button>("browseButton").PerformClick());
+                host.ChooseFile(path);
+                Assert.StartsWith("Data at the root level is invalid", host.NextBox());
+                UiHost.WaitUntil(() => host.Ui(() => host.Get<ToolStripStatusLabel>("statusLabel").Text) == "", "the load to end");
                 Assert.Equal(path, host.Node().Text);
                 Assert.Empty(host.Node().Nodes);
             }
@@ -92,9 +95,9 @@ namespace OSTContactConverter.Tests
                 host.Click(() => host.Get<Button>("contactButton").PerformClick());
                 clsMessageHeader[] first = SelectFolder(host, "Contacts");
                 Assert.Equal(new[] { "Jane Roe", "John Doe" }, first.Select(h => h.Subject));
-                Assert.Equal("Alice Smith - alice@example.com>", first[0].From);
+                Assert.Equal("Alice Smith <alice@example.com>", first[0].From);
                 Assert.Equal(3, host.Get<ToolStripProgressBar>("progressBar").Maximum);
-                Assert.Equal(new[] { "", "", "", "Alice Smith - alice@example.com>", "Jane Roe", new DateTime(2024, 3, 1, 9, 30, 0).ToString() },
+                Assert.Equal(new[] { "", "", "", "Alice Smith <alice@example.com>", "Jane Roe", new DateTime(2024, 3, 1, 9, 30, 0).ToString() },
                     host.Ui(() => list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text).ToArray()));
 
                 host.Ui(() => host.Node().TreeView.SelectedNode = host.Node());
@@ -112,7 +115,7 @@ namespace OSTContactConverter.Tests
                 host.Call("FilterFolderTree", "IPF.Note");
                 SelectFolder(host, "Inbox");
                 SelectItem(host, 0);
-                Assert.Equal(new[] { "Alice Smith - alice@example.com>", "Quarterly report", "Bob Jones<bob@example.com>; ", "Carol White<carol@example.com>; ", new DateTime(2024, 3, 4, 10, 15, 0).ToString() },
+                Assert.Equal(new[] { "Alice Smith <alice@example.com>", "Quarterly report", "Bob Jones<bob@example.com>; ", "Carol White<carol@example.com>; ", new DateTime(2024, 3, 4, 10, 15, 0).ToString() },
                     Enumerable.Range(1, 5).Select(i => host.Ui(() => host.Get<Label>("headerValueLabel" + i).Text)));
                 ListViewItem attachment = host.Ui(() => host.Get<ListView>("sideListView").Items.Cast<ListViewItem>().Single());
                 Assert.Equal("report.txt", attachment.Text);
